@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+public class BobHeadAnimationController : MonoBehaviour {
+    void Start () {
+	
+    }
+	
+    void Update () {
+	
+    }
+}

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using Com.Cyvotix.Framework;
+using Com.Cyvotix.FlipTheBoard.Model;
+using Com.Cyvotix.FlipTheBoard.Moves;
+using Com.Cyvotix.FlipTheBoard.Utilities;
+
+namespace Com.Cyvotix.FlipTheBoard.Managers {
+    public static class ManagerUtils {
+        public static bool ContainsCommonHole(MoveSequence move) {
+            BoardElementApplied firstElement = move.GetFirstAppliedElement();
+            BoardElementApplied lastElement = move.GetLastAppliedElement();
+
+            if (!lastElement.IsHole()) {
+                return false;
+            }
+            MoveSequence pairedMove = firstElement.pairedHydrant.MoveElementBelogsTo;
+            bool result = pairedMove.IsElementPartOfMove(lastElement);
+            UnityEngine.Debug.Log("ContainsCommonConnector() : " + result);
+            return result;
+        }
+
+        public static bool IsHydrantInSomeMove(BoardElementApplied hydrant) {
+            return !hydrant.MoveElementBelogsTo.IsEmpty();
+        }
+
+        public static MoveSequence GetPairedMove(BoardElementApplied hydrant) {
+            return hydrant.pairedHydrant.MoveElementBelogsTo;
+        }
+
+        public static void ResetPairedMoveToLastHole(BoardElementApplied hydrant) {
+            var pairedMove = hydrant.pairedHydrant.MoveElementBelogsTo;
+            if (!pairedMove.IsEmpty()) {
+                pairedMove.ResetMoveToLastConnector();
+            }
+        }
+
+        public static bool IsValidToResetMoveWhenLastElmentIsHole(MoveSequence currentMove, BoardElementApplied next) {
+            int sizeOfMove = currentMove.Size() - 1;
+            int indexOfSelectedElement = currentMove.IndexOfAppliedElement(next);
+            return (sizeOfMove - indexOfSelectedElement) == 2;
+        }
+
+        public static int GetNumberOfMaxPairs() {
+            return GameManager.Instance.CurrentGameLevel.HydrantCount / 2;
+        }
+
+        public static int GetNumberOfCompletePairs() {
+            int count = 0;
+            List<BoardElementApplied> appliedHydrants = FindUtils.FindAllHydrantsApplied();
+            List<BubbleColors> completePairColors = new List<BubbleColors>();
+            foreach (BoardElementApplied hydrant in appliedHydrants) {
+                if (IsMoveComplete(hydrant) && !completePairColors.Contains(hydrant.color)) {
+                    count++;
+                    completePairColors.Add(hydrant.color);
+                }
+            }
+            return count;
+        }
+
+        public static bool IsMoveComplete(BoardElementApplied hydrant) {
+            bool result = false;
+            MoveSequence move = hydrant.MoveElementBelogsTo;
+            if (!move.IsEmpty()) {
+                result = (ContainsCommonHole(move) || IsMoveFromHydrantToHydrant(hydrant));
+            }
+            return result;
+        }
+
+        private static bool IsMoveFromHydrantToHydrant(BoardElementApplied hydrant) {
+            BoardElementApplied lastElement = hydrant.MoveElementBelogsTo.GetLastAppliedElement();
+            return lastElement == hydrant.pairedHydrant;
+        }
+
+        public static bool IsLevelComplete() {
+            bool iaAllHydrantsConnected = AchievementManager.Instance.AreAllHydrantsConnected();
+            bool areAllElementsOccupied = AreAllElementsOccupied();
+            bool result = (iaAllHydrantsConnected && areAllElementsOccupied); 
+            return result;
+        }
+
+        private static bool AreAllElementsOccupied() {
+            UnityEngine.GameObject[] holes = FindUtils.FindAllHoles();
+            UnityEngine.GameObject[] tiles = FindUtils.FindAllFreeTiles();
+            return (AreAllElementsOccupied(holes) && AreAllElementsOccupied(tiles));
+        }
+
+        private static bool AreAllElementsOccupied(UnityEngine.GameObject[] elements) {
+            foreach(UnityEngine.GameObject element in elements) {
+                BoardElementApplied appliedElement = element.GetComponent<BoardElementApplied>();
+                if (appliedElement.IsColorless()) {
+                    return false;
+                }
+            }
+            return true;
+        }
+        
+        public static string ConstructPathToCurrentLevelPackLevel(int index) {
+            return ConstructPathToLevel(index, UIManager.Instance.CurrentLevelPackName);
+        }
+        
+        private static string ConstructPathToLevel(int index, string levelPackName) {       
+            string pathToLevel = levelPackName + "/level_" + index;
+            return pathToLevel;       
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Com.Cyvotix.FlipTheBoard.Model
+{
+    /// <summary>
+    /// Compares board elements by id, color and side.
+    /// </summary>
+    public class BoardElementAplliedComparer : IEqualityComparer<BoardElementApplied>
+    {
+        public bool Equals(BoardElementApplied first, BoardElementApplied second)
+        {
+            return (first.id == second.id) 
+                && (first.color == second.color)
+                && (first.side == second.side);
+
+        }
+
+        public int GetHashCode(BoardElementApplied moveKey)
+        {
+            int hash = 17;
+            hash = hash * 31 + moveKey.id;
+            hash = hash * 31 + (int) moveKey.color;
+            hash = hash * 31 + (int) moveKey.side;
+            return hash;
+
+        }
+    }
+}

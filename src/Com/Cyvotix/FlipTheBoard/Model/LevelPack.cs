@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Com.Cyvotix.FlipTheBoard.PersistantStorage;
+
+namespace Com.Cyvotix.FlipTheBoard.Model
+{
+    [Serializable]
+    public class LevelPack
+    {
+        public const int LevelPacksPerScreen = 16;
+        public List<Level> levels = new List<Level>();
+
+        public string levelPackName;
+
+        public LevelPack()
+        {
+        }
+
+        public int NumberOfLevels
+        {
+            get { return CalculateNumberOfLevels(); }
+        }
+
+        public int CompletedLevelsCount
+        {
+            get { return CalculateCompletedLevels(); }
+        }
+
+        public int StarCount
+        {
+            get { return CalculateGoldenStars(); }
+        }
+
+        public int WrenchCount
+        {
+            get { return CalculateWrenches(); }
+        }
+
+        private int CalculateNumberOfLevels()
+        {
+            int packsCount = LevelSetsInfoReader.GetSetsByPackageName(levelPackName).Count;
+            return packsCount*LevelPacksPerScreen;
+        }
+
+        private int CalculateCompletedLevels()
+        {
+            int completedLevels = 0;
+            foreach (var level in levels)
+            {
+                if (level.IsLocked || level.IsUnocked)
+                {
+                    return completedLevels;
+                }
+                completedLevels++;
+            }
+
+            return completedLevels;
+        }
+
+        private int CalculateGoldenStars()
+        {
+            int result = 0;
+            foreach (var level in levels)
+            {
+                if (level.IsLocked)
+                {
+                    return result;
+                }
+
+                int stars = AchievementUtils.GetStarCount(level.levelAchievement.completionStatus);
+                result += stars;
+            }
+
+            return result;
+        }
+
+        private int CalculateWrenches()
+        {
+            int result = 0;
+            foreach (var level in levels)
+            {
+                if (level.IsLocked)
+                {
+                    return result;
+                }
+                if (level.IsPefrect)
+                {
+                    result++;
+                }
+            }
+
+            return result;
+        }
+    }
+}

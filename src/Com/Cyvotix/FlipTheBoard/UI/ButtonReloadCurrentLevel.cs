@@ -1,0 +1,18 @@
+using Com.Cyvotix.FlipTheBoard.Managers;
+using Com.Cyvotix.FlipTheBoard.Tutorial;
+using Com.Cyvotix.Framework;
+using UnityEngine;
+
+namespace Com.Cyvotix.FlipTheBoard.UI {
+    public class ButtonReloadCurrentLevel : MonoBehaviour, IButtonOnClick
+    {
+        public TutorialManager tutorialManager;
+
+        public void OnClick()
+        {
+            tutorialManager.FinishTutorial();
+            MonoSingleton<UIManager>.Instance.ReloadCurrentlevel();
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+using Com.Cyvotix.FlipTheBoard.Managers;
+using Com.Cyvotix.Framework;
+using UnityEngine;
+
+namespace Com.Cyvotix.FlipTheBoard.UI {
+    public class ButtonToAbout : MonoBehaviour
+    {
+        void OnClick()
+        {
+            MonoSingleton<UIManager>.Instance.ShowAbout();
+        }
+    }
+}
