@@ -9,6 +9,7 @@ namespace Com.Cyvotix.Framework {
 		private const string _logTag =  "<FTB> : ";
 
 		public static void D(string msg) {
+			if (DebugEnabled) Debug.Log(_logTag + msg);
 		}
 	}
 }

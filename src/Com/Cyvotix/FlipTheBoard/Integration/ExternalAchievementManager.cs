@@ -1,7 +1,8 @@
 /*
  * Loads the saved progress of every level pack and turns it into achievement progress and a
- * leaderboard score. It hands both to a Play Games achievement controller, which Init creates and
- * initializes. UpdateExternalAchievements reads progress once and passes the same list to both
+ * leaderboard score. It hands both to the platform's achievement controller (Game Center on an
+ * iPhone, Play Games elsewhere), which Init creates and initializes. UpdateExternalAchievements
+ * reads progress once and passes the same list to both
  * update steps, so achievements and score always come from the same data. The show and reset calls
  * go straight to the controller, so Init must run before any of them.
  */
@@ -31,7 +32,9 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
         public override void Init()
         {
-            _externalAchievementController = gameObject.AddComponent<PlayGamesAchievementController>();
+            _externalAchievementController = (Application.platform == RuntimePlatform.IPhonePlayer)
+                ? gameObject.AddComponent<GameCenterAchievementController>()
+                : gameObject.AddComponent<PlayGamesAchievementController>();
             _externalAchievementController.Initialize();
 
             Debug.Log("ExternalAchievementManager inited.");

@@ -22,11 +22,11 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 
         private void HighlightMovePair(BoardElementApplied hydrant, BubbleColors highlightColor)
         {
-            foreach (var element in hydrant.MoveElementBelogsTo)
+            foreach (BoardElementApplied element in hydrant.MoveElementBelogsTo)
             {
                 GeneralUtils.UpdateTileMaterial(element.gameObject, highlightColor);
             }
-            foreach (var element in hydrant.pairedHydrant.MoveElementBelogsTo)
+            foreach (BoardElementApplied element in hydrant.pairedHydrant.MoveElementBelogsTo)
             {
                 GeneralUtils.UpdateTileMaterial(element.gameObject, highlightColor);
             }

@@ -35,7 +35,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             return unSerializedInstance;
         }
 
-        public static void Save<T>(string path, object value)
+        public static void Save<T>(string path, T value)
         {
             var xmlSerializer = new XmlSerializer(typeof (T));
 

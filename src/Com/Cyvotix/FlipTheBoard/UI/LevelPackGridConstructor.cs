@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using Com.Cyvotix.Framework;
 using Com.Cyvotix.FlipTheBoard.Managers;
 using Com.Cyvotix.FlipTheBoard.Model;
-using Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
+using static Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
 using Com.Cyvotix.FlipTheBoard.PersistantStorage;
 using UnityEngine;
 

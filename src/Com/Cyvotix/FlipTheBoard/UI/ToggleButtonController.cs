@@ -26,6 +26,9 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
         }
 
         void OnClick() {
+            _currentState = _currentState == ToggleState.On ? ToggleState.Off : ToggleState.On;
+            if (audioType.Equals(AudioType.Music)) PlayerPrefsStorage.SetMusicStatus(_currentState == ToggleState.On);
+            else PlayerPrefsStorage.SetSoundStatus(_currentState == ToggleState.On);
             UpdateViewButton();
         }
 

@@ -1,7 +1,7 @@
 /*
  * Turns a zero-based level index into the 1 to 16 number shown on its page.
  */
-using Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
+using static Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
 
 namespace Com.Cyvotix.FlipTheBoard.UI
 {

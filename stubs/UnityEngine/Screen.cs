@@ -1,0 +1,9 @@
+// Stand-in for Unity's Screen: the screen size in pixels, set by the host.
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+    }
+}
