@@ -34,7 +34,10 @@ public static class Scene
 		else if (scene == "iad") Root("iAdExample").AddComponent<iAdExample>();
 		else if (scene == "p2p")
 		{
-			MainCamera();
+			Camera flat = MainCamera().GetComponent<Camera>();
+			flat.orthographic = true;
+			flat.transform.position = new Vector3(0f, 0f, -10f);
+			flat.transform.rotation = Quaternion.identity;
 			Root("PTPGameController").AddComponent<PTPGameController>();
 			Root("ClickManager").AddComponent<ClickManager>();
 		}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Camera: a perspective camera over Screen, looking along its local +z.
+// Stand-in for Unity's Camera: a perspective (or orthographic) camera over Screen, looking along its local +z.
 using System;
 
 namespace UnityEngine
@@ -6,6 +6,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
+        public bool orthographic;
+        public float orthographicSize = 5f;
 
         public static Camera main
         {
@@ -35,6 +37,9 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
+            if (orthographic)
+                return transform.position + transform.rotation * new Vector3((position.x / Screen.width * 2f - 1f) * orthographicSize * aspect,
+                    (position.y / Screen.height * 2f - 1f) * orthographicSize, position.z);
             return transform.position + transform.rotation * ViewPoint(position, position.z);
         }
 
