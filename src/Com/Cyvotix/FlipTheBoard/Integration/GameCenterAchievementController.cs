@@ -93,7 +93,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
         private void SubmitAchievementProgress(MobileReward reward)
         {
-            GameCenterManager.submitAchievement(reward.Progress, reward.Id, true);
+            GameCenterManager.submitAchievement(reward.CalculatePercentageProgress(), reward.Id, true);
         }
 
         private void ShowAchievementBanner(string achId)
