@@ -65,6 +65,7 @@ public static class GameCenterManager
 		AchievementTemplate a = Find(id);
 		float before = a.progress;
 		a.progress = Mathf.Max(before, Mathf.Clamp(percent, 0f, 100f));
+		Debug.Log("[GameCenter] achievement " + id + " submitted at " + percent + "%");
 		if (isCompleteNotification && before < 100f && a.progress >= 100f) showAchievementsBanner(id);
 		dispatcher.dispatch(GameCenterEvents.GAME_CENTER_ACHIEVEMENT_PROGRESS, a);
 	}
