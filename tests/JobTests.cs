@@ -85,6 +85,8 @@ public class JobTests : GameTest
 		Assert.Contains("[Audio] swipe", Log);
 		Do("scroll -2160");
 		Assert.Equal("---O", Line("paginator: "));
+		Do("click ButtonToLevelPacksListFromGrid", "click PackFactory");
+		Assert.Equal("O---", Line("paginator: "));
 	}
 
 	[Fact]
@@ -172,6 +174,8 @@ public class JobTests : GameTest
 		Assert.Equal(180f, Scene.Wheel.transform.eulerAngles.y, 0);
 		Do("swipe 150");
 		Assert.Equal(0f, Scene.Board.transform.eulerAngles.y, 0);
+		Do("swipe -150", "click ButtonReloadCurrentLevel", "swipe -150");
+		Assert.Equal(180f, Scene.Board.transform.eulerAngles.y, 0);
 	}
 
 	[Fact]
@@ -439,10 +443,11 @@ public class JobTests : GameTest
 	public void J23_AndroidBackButtonNavigates()
 	{
 		Start();
-		Played();
-		Do("click ButtonPlay", "click PackCity", "click LevelTile 1", "back");
+		Do("click ButtonPlay", "back");
 		Assert.Equal("PanelLevelPackGrid", Panels);
-		Do("back");
+		Do("click LevelTile 1", "drag f0 f1 f2");
+		Assert.Equal("Pairs: 1 of 2", Line("LabelPairs: "));
+		Do("back", "back");
 		Assert.Equal("PanelLevelPacks", Panels);
 		Do("back");
 		Assert.Equal("PanelMainMenu", Panels);

@@ -101,6 +101,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 	
 	    private void ResetRotator() {
 		    boardParent.GetComponent<BoardRotator>().Reset();
+		    if (boardParent.GetComponent<NewBoardRotator>() != null) boardParent.GetComponent<NewBoardRotator>().Reset();
 	    }
 	
 	    public IEnumerator CompleteLevel() {

@@ -61,6 +61,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		public void DestroyAllDialogs()
 		{
 			CommonUtils.DestroyAllChildren(gameObject.transform);
+			InputValidator.Instance.EnableGameInput();
 		}
 
 		// ------------------------------- GENERAL --------------------------

@@ -221,11 +221,11 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 
 		private Vector2 CalculateRelativeOffset()
 		{
-			// A last played index of 37 gives page 2 and an offset of -2 × cellWidth, moving the
-			// panel two pages left of where it stands.
+			// A last played index of 37 gives page 2, moving the panel to -2 × cellWidth from its
+			// starting position, wherever an earlier visit left it.
 			int lastLevel = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName);
 			int set = lastLevel / LevelTilesPerScreen;
-			float offset = -set * gridParent.GetComponent<UIGrid>().cellWidth;
+			float offset = StartDraggablePanelOffset - draggable.transform.localPosition.x - set * gridParent.GetComponent<UIGrid>().cellWidth;
 
 			return new Vector2(offset, 0);
 		}
