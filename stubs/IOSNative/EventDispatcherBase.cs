@@ -31,8 +31,6 @@ public class EventDispatcherBase
 
 	public void removeEventListener(string name, Action<CEvent> listener) { Remove(name, listener); }
 
-	public void removeAllListeners() { _listeners.Clear(); }
-
 	public void dispatch(string name) { dispatch(name, null); }
 
 	public void dispatch(string name, object data)

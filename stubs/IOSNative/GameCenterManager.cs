@@ -29,7 +29,6 @@ public static class GameCenterManager
 	public static EventDispatcherBase dispatcher = new EventDispatcherBase();
 	public static List<AchievementTemplate> achievements = new List<AchievementTemplate>();
 	private static readonly Dictionary<string, long> _scores = new Dictionary<string, long>();
-	public static bool IsPlayerAuthenticated { get; private set; }
 
 	static GameCenterManager()
 	{
@@ -38,13 +37,11 @@ public static class GameCenterManager
 			dispatcher = new EventDispatcherBase();
 			achievements.Clear();
 			_scores.Clear();
-			IsPlayerAuthenticated = false;
 		};
 	}
 
 	public static void init()
 	{
-		IsPlayerAuthenticated = true;
 		Debug.Log("[GameCenter] player signed in");
 		dispatcher.dispatch(GameCenterEvents.GAME_CENTER_PLAYER_AUTHENTICATED);
 		dispatcher.dispatch(GameCenterEvents.GAME_CENTER_ACHIEVEMENTS_LOADED);

@@ -6,12 +6,10 @@ using UnityEngine;
 
 public class GameCenterDataPackage
 {
-	public string playerId;
 	public byte[] buffer;
 
-	public GameCenterDataPackage(string playerId, byte[] buffer)
+	public GameCenterDataPackage(byte[] buffer)
 	{
-		this.playerId = playerId;
 		this.buffer = buffer;
 	}
 }
@@ -43,6 +41,6 @@ public class GameCenterMultiplayer : EventDispatcherBase
 		Debug.Log("[GameCenter] " + playerId + " sends " + data.Length + " bytes");
 		List<GameCenterMultiplayer> to = _peers.FindAll(p => p != this);
 		if (to.Count == 0) to.Add(this);
-		foreach (GameCenterMultiplayer p in to) p.dispatch("data_recived", new GameCenterDataPackage(playerId, data));
+		foreach (GameCenterMultiplayer p in to) p.dispatch("data_recived", new GameCenterDataPackage(data));
 	}
 }

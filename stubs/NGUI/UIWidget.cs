@@ -1,5 +1,5 @@
 // Stand-in for NGUI's widgets: UIWidget (colour, alpha, MakePixelPerfect restores the size it
-// woke with and rounds its position), UILabel (text) and UISprite (spriteName).
+// woke with and rounds its position), UILabel (text) and UISprite.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -33,5 +33,4 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-	public string spriteName;
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         private bool m_Active = true;
 
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 

@@ -80,7 +80,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name, parent == null ? false : source.activeSelf, parent);
             go.tag = source.tag;
-            go.layer = source.layer;
             Transform t = go.transform, st = source.transform;
             t.localPosition = st.localPosition;
             t.localRotation = st.localRotation;

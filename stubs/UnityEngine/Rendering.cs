@@ -8,12 +8,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        public Material sharedMaterial
-        {
-            get { return m_Material; }
-            set { m_Material = value; m_Instanced = false; }
-        }
-
         // As in Unity, reading material gives this renderer its own copy of a shared material.
         public Material material
         {

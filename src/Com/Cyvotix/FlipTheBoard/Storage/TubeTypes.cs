@@ -1,8 +1,6 @@
 /*
- * The kinds of tube laid along a move, one pool each, and the pool container's operations.
+ * The kinds of tube laid along a move, one pool each, and the pool container's type.
  */
-using UnityEngine;
-
 namespace Com.Cyvotix.FlipTheBoard.Storage
 {
     public enum TubeTypes
@@ -55,8 +53,5 @@ namespace Com.Cyvotix.FlipTheBoard.Storage
 
     public interface ITubesPool
     {
-        Transform ObtainTube(TubeTypes type, Vector3 position);
-        void RecycleTube(Transform tube);
-        void RecycleAllTubes();
     }
 }
