@@ -15,7 +15,16 @@ public class TestLevelPackProps : TestCase
     // test fixture setUp method
     public override void SetUp()
     {
-
+        // 4 perfect and 6 two-star levels: 10 completed, 24 stars, 4 wrenches; then one unlocked.
+        _testLevelPack = new LevelPack();
+        for (int i = 0; i < LevelPack.LevelPacksPerScreen; i++)
+        {
+            var status = i < 4 ? AchievementUtils.LevelCompletionStatus.Perfect
+                : i < 10 ? AchievementUtils.LevelCompletionStatus.TwoStars
+                : i == 10 ? AchievementUtils.LevelCompletionStatus.Unlocked
+                : AchievementUtils.LevelCompletionStatus.Locked;
+            _testLevelPack.levels.Add(new Level(i, new LevelAchievement(status)));
+        }
     }
 
 

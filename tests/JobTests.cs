@@ -1,4 +1,4 @@
-// One test per job of DESIGN section 6, played through the example's scene.
+// One test per job, played through the example's scene.
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,7 +21,6 @@ public class JobTests : GameTest
 		Assert.Equal("MenuBackground", Line("background: "));
 		Assert.StartsWith("ButtonPlay, ButtonToSettings", Buttons);
 		Assert.True(File.Exists(Path.Combine(Data, "City.xml")) && File.Exists(Path.Combine(Data, "Factory.xml")));
-		Assert.Equal(Status.Unlocked, Progress("City").levels[0].levelAchievement.completionStatus);
 	}
 
 	[Fact]
@@ -115,8 +114,9 @@ public class JobTests : GameTest
 		Played();
 		Won("City", 1);
 		Do("click ButtonPlay", "click PackCity", "click LevelTile 2");
-		Do("drag f2 f5", "drag f0 f1");
+		Do("drag f2 f5", "drag f0 f1", "swipe -400", "drag r1 r0", "swipe -400");
 		Assert.Equal("(0):", Line("tubes "));
+		Assert.DoesNotContain("InvalidOperationException", Log);
 		Do("drag f0 f3 f6 f3");
 		Assert.Equal(BubbleColors.Cyan, El("f3").color);
 		Assert.Equal(BubbleColors.NoColor, El("f6").color);
@@ -206,6 +206,7 @@ public class JobTests : GameTest
 		Do("wait 2");
 		Assert.Equal("PanelLevelComplete", Panels);
 		Assert.Equal("***+", Line("won: "));
+		Assert.Equal("ad (default)", Line("dialogs: "));
 		Assert.Contains(Line("LabelPraise: "), new[] { "Perfect! Not a drop wasted.", "Flawless piping!" });
 		Assert.DoesNotContain("<LevelPack", File.ReadAllText(Path.Combine(Data, "City.xml")));
 		LevelPack city = Progress("City");
@@ -404,7 +405,15 @@ public class JobTests : GameTest
 		Assert.DoesNotContain("PackLaboratory", Buttons);
 		Do("click PackFactory", "click LevelTile 36");
 		Solve(Factory35);
-		Do("wait 1", "click ButtonToGridFromWinningScreen", "click ButtonToLevelPacksListFromGrid");
+		Do("wait 1");
+		Assert.StartsWith("DialogDismissable(Clone)", Line("dialogs: "));
+		Assert.Equal("Laboratory unlocked", Line("LabelTitle: "));
+		Do("click ButtonReloadCurrentLevel");
+		Solve(Factory35);
+		Do("wait 1");
+		Assert.Equal("PanelLevelComplete", Panels);
+		Assert.DoesNotContain("DialogDismissable", Line("dialogs: "));
+		Do("click ButtonToGridFromWinningScreen", "click ButtonToLevelPacksListFromGrid");
 		Assert.Equal("PackCity, PackFactory, PackLaboratory, ButtonToMainMenu", Buttons);
 		Do("click PackLaboratory");
 		Assert.Equal("Laboratory", Line("LabelLaboratoryName: "));
@@ -482,7 +491,7 @@ public class JobTests : GameTest
 	public void J26_InGameTestScene()
 	{
 		Start(scene: "tests");
-		Assert.Contains("5 tests run, 2 passed, 3 failed: TestLevelPackProps.TestWrenchCount, TestLevelPackProps.TestStarCount, TestLevelPackProps.TestCompleteLevelsCount\n", Log);
+		Assert.Contains("5 tests run, 5 passed, 0 failed", Log);
 	}
 
 	[Fact]

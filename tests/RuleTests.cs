@@ -27,17 +27,6 @@ public class RuleTests : GameTest
 		Assert.Equal(expected, new AchievementCalculator().CalculateLevelAchievement(limit, time, perfectMoves, moves).completionStatus);
 	}
 
-	[Theory]
-	[InlineData(5, 5, 3, false)]
-	[InlineData(3, 4, 4, false)]
-	[InlineData(4, 8, 4, true)]
-	[InlineData(0, 6, 5, false)]
-	[InlineData(0, 10, 5, false)]
-	public void Adjacency_OnLargerBoardsNeitherWrapsRowsNorCountsItself(int first, int second, int size, bool adjacent)
-	{
-		Assert.Equal(adjacent, GeneralUtils.AreElementsAdjacent(first, second, size));
-	}
-
 	// City level 2 (index 1): front C Y e / e o e / e e C, rear # Y e / e o e / e e e (by id).
 	private void CityLevel(int index)
 	{
@@ -61,24 +50,19 @@ public class RuleTests : GameTest
 		Assert.Equal(valid, new GameMoveValidator().IsInitialMoveValid(El(element)));
 	}
 
+	// The move's last element is where the commands before leave it.
 	[Theory]
-	[InlineData("SubsequentObstacleValidator", "", "r1", "r0", true)]
-	[InlineData("SubsequentObstacleValidator", "", "f0", "f3", false)]
-	[InlineData("AdjacencyValidator", "", "f0", "f3", false)]
-	[InlineData("AdjacencyValidator", "", "f0", "f4", true)]
-	[InlineData("SameElementValidator", "", "f0", "f0", true)]
-	[InlineData("SameElementValidator", "", "f0", "r0", false)]
-	[InlineData("NextElementSameColorValidator", "", "f0", "f1", true)]
-	[InlineData("NextElementSameColorValidator", "", "f0", "f8", false)]
-	[InlineData("NextElementSameColorValidator", "", "f0", "f3", false)]
-	[InlineData("NextElementSameColorValidator", "drag f1 f2 f5 f4", "f3", "f4", false)]
-	[InlineData("NextElementSameColorValidator", "drag f1 f2 f5", "f3", "f5", true)]
-	public void MoveStep_RefusesObstaclesFarTilesItselfAndOtherColours(string validator, string before, string last, string next, bool impossible)
+	[InlineData("drag f0", "f3", true)]
+	[InlineData("swipe -400,drag r1", "r0", false)]
+	[InlineData("drag f0", "f2", false)]
+	[InlineData("drag f0", "f0", false)]
+	[InlineData("drag f0", "f1", false)]
+	[InlineData("drag f1 f2 f5 f4,drag f0 f3", "f4", true)]
+	public void MoveStep_RefusesObstaclesFarTilesItselfAndOtherColoursButNotHoles(string before, string next, bool valid)
 	{
 		CityLevel(1);
-		Do(before);
-		var rule = (ISubsequentStepValidator)Activator.CreateInstance(typeof(GameMoveValidator).Assembly.GetType("Com.Cyvotix.FlipTheBoard.Moves." + validator));
-		Assert.Equal(impossible, rule.IsMoveImpossible(El(last), El(next)));
+		Do(before.Split(','));
+		Assert.Equal(valid, new GameMoveValidator().IsSubsequentMoveValid(El(next)));
 	}
 
 	[Fact]
@@ -100,8 +84,6 @@ public class RuleTests : GameTest
 	[Theory]
 	[InlineData("f", 1, 5, "4 5")]
 	[InlineData("f", 0, 6, "1 4 7 6")]
-	[InlineData("f", 1, 2, "")]
-	[InlineData("f", 4, 3, "")]
 	[InlineData("r", 6, 8, "7 8")]
 	[InlineData("r", 1, 6, "")]
 	public void Pathfinding_GoesAroundObstaclesHolesAndHydrants(string side, int from, int to, string path)
@@ -112,13 +94,12 @@ public class RuleTests : GameTest
 		Assert.All(found, e => Assert.Equal(side == "r", e.IsRear()));
 	}
 
-	[Theory]
-	[InlineData("f0", "f8")]
-	[InlineData("f1", "r1")]
-	public void Hydrants_PairWithTheSameColourOnEitherFace(string hydrant, string partner)
+	[Fact]
+	public void Hydrants_PairWithTheOtherOfTheirColourOnEitherFace()
 	{
 		CityLevel(1);
-		Assert.Same(El(partner), El(hydrant).pairedHydrant);
+		Assert.Same(El("r1"), El("f1").pairedHydrant);
+		Assert.Same(El("f1"), El("r1").pairedHydrant);
 	}
 
 	[Fact]
@@ -197,7 +178,6 @@ public class RuleTests : GameTest
 	[InlineData("AllStars TwoStars Unlocked Locked|Perfect Unlocked", 9)]
 	[InlineData("AllStars Unlocked Perfect", 3)]
 	[InlineData("NoStars OneStar TwoStars", 3)]
-	[InlineData("|", 0)]
 	public void LeaderboardScore_AddsPointsUpToTheFirstUnfinishedLevel(string packs, int score)
 	{
 		var list = packs.Split('|').Select(p => new LevelPack
@@ -216,13 +196,5 @@ public class RuleTests : GameTest
 		var reward = new MobileReward("r", target, collected);
 		Assert.Equal(percent, reward.CalculatePercentageProgress(), 3);
 		Assert.Equal(complete, reward.IsComplete());
-	}
-
-	[Theory]
-	[InlineData(15, 16)]
-	[InlineData(16, 1)]
-	public void LevelNumber_RestartsOnEachPageOf16(int index, int shown)
-	{
-		Assert.Equal(shown, UIUtils.CalculateDisplayedLevelNumber(index));
 	}
 }

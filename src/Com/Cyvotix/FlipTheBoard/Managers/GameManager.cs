@@ -112,9 +112,11 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
             Debug.Log ("Ach: " + CurrentAchievement);
 		    LogLevelCompletion();
             SaveCompletedLevelProgress(CurrentAchievement);
+		    bool wasLabUnlocked = UnlockLevelUtils.IsLabUnlocked();
 		    UnlockLevelUtils.UpdateCollectedStarsToUnlockLab();
 		    ExternalAchievementManager.Instance.UpdateExternalAchievements();
 		    ShowWinScreen(CurrentAchievement.completionStatus);
+		    if (!wasLabUnlocked && UnlockLevelUtils.IsLabUnlocked()) DialogManager.Instance.ShowUnlockLabPack();
 	    }
 	
 	    private void LogLevelCompletion() {
