@@ -26,11 +26,6 @@ public class BonusServer
 		new Thread(Serve) { IsBackground = true }.Start();
 	}
 
-	public void Stop()
-	{
-		_listener.Stop();
-	}
-
 	private void Serve()
 	{
 		while (true)

@@ -15,8 +15,6 @@ public class CEvent
 		this.data = data;
 		this.dispatcher = dispatcher;
 	}
-
-	public string type { get { return name; } }
 }
 
 public class EventDispatcherBase
@@ -26,8 +24,6 @@ public class EventDispatcherBase
 	public void addEventListener(string name, Action listener) { Add(name, listener); }
 
 	public void addEventListener(string name, Action<CEvent> listener) { Add(name, listener); }
-
-	public void removeEventListener(string name, Action listener) { Remove(name, listener); }
 
 	public void removeEventListener(string name, Action<CEvent> listener) { Remove(name, listener); }
 

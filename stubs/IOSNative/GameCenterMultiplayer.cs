@@ -1,7 +1,6 @@
-// Stand-in for the iOS plug-in's Game Center peer-to-peer match. The peers are the endpoints in
-// this process: data sent to all reaches every other endpoint's "data_recived" listeners, and with
-// no other endpoint it comes back to the sender's own, as from a peer on this machine.
-using System.Collections.Generic;
+// Stand-in for the iOS plug-in's Game Center peer-to-peer match. The match has one player, G:1; the
+// data it sends to all comes back as an echo to its own "data_recived" listeners, standing in for
+// the other player.
 using UnityEngine;
 
 public class GameCenterDataPackage
@@ -16,19 +15,11 @@ public class GameCenterDataPackage
 
 public class GameCenterMultiplayer : EventDispatcherBase
 {
-	private static readonly List<GameCenterMultiplayer> _peers = new List<GameCenterMultiplayer>();
 	private static GameCenterMultiplayer _instance;
-	public readonly string playerId;
 
 	static GameCenterMultiplayer()
 	{
-		Player.Resetting += delegate { _peers.Clear(); _instance = null; };
-	}
-
-	public GameCenterMultiplayer()
-	{
-		playerId = "G:" + (_peers.Count + 1);
-		_peers.Add(this);
+		Player.Resetting += delegate { _instance = null; };
 	}
 
 	public static GameCenterMultiplayer instance
@@ -38,9 +29,7 @@ public class GameCenterMultiplayer : EventDispatcherBase
 
 	public void SendDataToAll(byte[] data, int dataMode)
 	{
-		Debug.Log("[GameCenter] " + playerId + " sends " + data.Length + " bytes");
-		List<GameCenterMultiplayer> to = _peers.FindAll(p => p != this);
-		if (to.Count == 0) to.Add(this);
-		foreach (GameCenterMultiplayer p in to) p.dispatch("data_recived", new GameCenterDataPackage(data));
+		Debug.Log("[GameCenter] G:1 sends " + data.Length + " bytes");
+		dispatch("data_recived", new GameCenterDataPackage(data));
 	}
 }

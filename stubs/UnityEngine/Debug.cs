@@ -6,15 +6,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
 
         private static void Write(string prefix, object message)
         {
-            Console.Out.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
+            Console.Out.WriteLine(prefix + message);
         }
     }
 }

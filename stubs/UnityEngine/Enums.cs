@@ -3,13 +3,13 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13
+        IPhonePlayer,
+        Android,
+        LinuxPlayer
     }
 
     public enum KeyCode
     {
-        Escape = 27
+        Escape
     }
 }

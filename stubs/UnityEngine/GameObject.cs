@@ -13,11 +13,11 @@ namespace UnityEngine
         internal bool live, keepOnLoad;
         private bool m_Active = true;
 
-        public string tag = "Untagged";
+        public string tag = "";
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
+        public GameObject() : this("") { }
         public GameObject(string name) : this(name, true, null) { }
 
         internal GameObject(string name, bool active, Transform parent)
@@ -88,8 +88,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { r.m_Type0, r.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                if (GetComponent(r.type) == null) AddComponent(r.type);
             Component c = Attach(type);
             if (live)
             {
@@ -158,7 +157,7 @@ namespace UnityEngine
                     Messages.Call(method, c, value);
                 }
             if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("No receiver for " + methodName);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             if (!go.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("No coroutine on inactive " + name);
                 return null;
             }
             var c = new Coroutine(this, routine);

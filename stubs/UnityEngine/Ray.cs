@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
         public Vector3 GetPoint(float distance) { return origin + _direction * distance; }
-        public override string ToString() { return "Origin: " + origin + ", Dir: " + _direction; }
     }
 
     public struct RaycastHit

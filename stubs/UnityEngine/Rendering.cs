@@ -3,23 +3,7 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        private Material m_Material;
-        [System.NonSerialized] private bool m_Instanced;
-
-        public bool enabled { get; set; } = true;
-
-        // As in Unity, reading material gives this renderer its own copy of a shared material.
-        public Material material
-        {
-            get
-            {
-                if (!m_Instanced && m_Material != null)
-                    m_Material = new Material(m_Material) { name = m_Material.name + " (Instance)" };
-                m_Instanced = true;
-                return m_Material;
-            }
-            set { m_Material = value; m_Instanced = true; }
-        }
+        public Material material { get; set; }
     }
 
     public class Material : Object
@@ -29,14 +13,6 @@ namespace UnityEngine
         public Texture mainTexture;
 
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-            name = source.name;
-        }
     }
 
     public class Shader : Object

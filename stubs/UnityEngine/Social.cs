@@ -35,7 +35,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         bool authenticated { get; }
-        string userName { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -92,12 +91,11 @@ namespace UnityEngine.SocialPlatforms.GameCenter
         private class LocalUser : ILocalUser
         {
             public bool authenticated { get; private set; }
-            public string userName { get { return authenticated ? "Player" : ""; } }
 
             public void Authenticate(Action<bool> callback)
             {
                 authenticated = true;
-                Debug.Log("[Social] signed in as " + userName);
+                Debug.Log("[Social] signed in as Player");
                 callback(true);
             }
         }
