@@ -426,12 +426,12 @@ public static class Scene
 		return dialog;
 	}
 
-	// The win screen's star: its animation plays as it appears and calls PlaySound on the way.
+	// The win screen's star: ShowLevelCompleteController plays its animation as it appears, which calls PlaySound on the way.
 	static GameObject Achievement(string name, string sound)
 	{
 		GameObject star = Prefab(name);
 		star.AddComponent<UISprite>();
-		Anim(star, name + "Appear", 0.5f, true, "PlaySound");
+		Anim(star, name + "Appear", 0.5f, false, "PlaySound");
 		star.AddComponent<AchievementBehaviour>().sound = Clip(sound);
 		Go("Sparks", star).AddComponent<ParticleSystem>();
 		return star;

@@ -67,7 +67,7 @@ public class AdjacencyUtilsTest : TestCase
         Assert.Equal(GeneralUtils.AreElementsAdjacent(3, 0, BoardSize3), true);
 
         Assert.Equal(GeneralUtils.AreElementsAdjacent(1, 4, BoardSize3), true);
-        Assert.Equal(GeneralUtils.AreElementsAdjacent(1, 4, BoardSize3), true);
+        Assert.Equal(GeneralUtils.AreElementsAdjacent(4, 1, BoardSize3), true);
 
         Assert.Equal(GeneralUtils.AreElementsAdjacent(2, 5, BoardSize3), true);
         Assert.Equal(GeneralUtils.AreElementsAdjacent(5, 2, BoardSize3), true);

@@ -2,8 +2,7 @@
  * Rotates the board in response to explicit calls. FollowFinger eases toward a swipe angle.
  * FlipRight and FlipLeft spin the board a half turn over several frames and then snap it to the
  * other face. FallBack eases it to whichever face is nearer. Each Update runs the flip step before
- * the fall back step. A flip can start only when no flip or fall back is active, while FallBack is
- * accepted at any time.
+ * the fall back step. A flip or fall back can start only when no flip or fall back is active.
  */
 using UnityEngine;
 using Com.Cyvotix.FlipTheBoard.Model; 
@@ -62,7 +61,9 @@ public class NewBoardRotator : MonoBehaviour {
     }
 
     public void FallBack() {
-        _isFallingBack = true; 
+        if (!IsRotating) {
+            _isFallingBack = true;
+        }
     }
 
     public void Reset() {

@@ -16,7 +16,7 @@ public class SliderPositionSetUp : MonoBehaviour
         // On 1920x1080, (1920 - 1080) / 4 = 210 screen pixels, times 2044 / 1920 ≈ 1.065, gives
         // about 223.6 panel units.
         float offsetY = ((float)Screen.height - Screen.width) / 4 * (RootPanelHeight / Screen.height);
-        Vector3 pos = SlideLabel.position;
+        Vector3 pos = SlideLabel.localPosition;
         float halfZeroPageLabelHeight = SlideLabel.localScale.y / 2f;
         float yPos = offsetY + halfZeroPageLabelHeight;
         SlideLabel.localPosition = new Vector3(pos.x, yPos, pos.z);

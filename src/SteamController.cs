@@ -8,12 +8,14 @@ public class SteamController : MonoBehaviour
 
     void Start()
     {
+        StopAllCoroutines();
         StartCoroutine(EmitSteam());
     }
 
     public void Enable()
     {
         gameObject.Enable();
+        StopAllCoroutines();
         StartCoroutine(EmitSteam());
     }
 

@@ -161,6 +161,10 @@ public class JobTests : GameTest
 		Do("swipe -400");
 		Assert.Contains("rotation (0.0, 0.0, 0.0)", Screen);
 		Assert.Contains("wheel (0.0, 0.0, 0.0)", Screen);
+		// The swipe's length follows the screen's width, here half as wide.
+		UnityEngine.Screen.width = 540;
+		try { Do("swipe -100"); Assert.True(RearShown); }
+		finally { UnityEngine.Screen.width = 1080; }
 	}
 
 	[Fact]
@@ -176,6 +180,14 @@ public class JobTests : GameTest
 		Assert.Equal(0f, Scene.Board.transform.eulerAngles.y, 0);
 		Do("swipe -150", "click ButtonReloadCurrentLevel", "swipe -150");
 		Assert.Equal(180f, Scene.Board.transform.eulerAngles.y, 0);
+		// A tap while the board is past half its flip leaves the flip to end on the other face.
+		Vector2 at = Camera.main.WorldToScreenPoint(GameObject.FindGameObjectWithTag("SlidePositionMarker").transform.position);
+		Player.SetPointer(at, true);
+		Player.SetPointer(at + new Vector2(150f, 0f), true);
+		Player.SetPointer(at + new Vector2(150f, 0f), false);
+		for (int i = 0; i < 60 && Scene.Board.transform.eulerAngles.y > 80f; i++) Player.Frame();
+		Do("tap " + (int)at.x + " " + (int)at.y);
+		Assert.Equal(0f, Scene.Board.transform.eulerAngles.y, 0);
 	}
 
 	[Fact]
@@ -216,6 +228,7 @@ public class JobTests : GameTest
 		Assert.Equal(6, PlayerPrefsStorage.GetTotalStarsCollectedToUnclockLab());
 		Assert.Contains("[Flurry] event LevelComplete {level=1, status=Perfect, firstTime=True}", Log);
 		Assert.Contains("[Social] score 8 on LEADERBOARD_ID", Log);
+		Assert.Contains("[Audio] star", Log);
 	}
 
 	[Fact]
@@ -382,6 +395,8 @@ public class JobTests : GameTest
 		Assert.Contains("[GameCenter] player signed in", Log);
 		Assert.Contains("ButtonShowAch, ButtonShowLB", Buttons);
 		Assert.True(File.Exists(Path.Combine(Data, "gc.xml")));
+		Do("click ButtonShowAch");
+		Assert.Contains("[GameCenter]   laboratory_complete_perfect 0%", Log);
 		Played();
 		Won("City", 4);
 		Do("click ButtonPlay", "click PackCity", "click LevelTile 5");

@@ -26,6 +26,8 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopAllCoroutines() { StopRoutines(); }
+
         internal void StopRoutines()
         {
             foreach (Coroutine c in Player.routines) if (c.owner == this) c.done = true;

@@ -23,9 +23,9 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
         private Vector2 _startPosition;
         private Vector2 _previousPosition;
         /// <summary>
-        /// Read once, when the component is created.
+        /// Half the screen width, read at each use.
         /// </summary>
-        private readonly float MaxSwipeDistance = Screen.width / 2f;
+        private float MaxSwipeDistance { get { return Screen.width / 2f; } }
         private System.Diagnostics.Stopwatch _timer; 
 
         public float CurrentRotationCoef {

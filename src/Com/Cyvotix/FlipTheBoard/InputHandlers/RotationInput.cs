@@ -16,7 +16,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 		/// One unit of rotation per fifth of the screen width; for example 216 px when the screen
 		/// is 1080 px wide.
 		/// </summary>
-		private readonly float _minSwipeDistance = Screen.width / 5f;
+		private float _minSwipeDistance { get { return Screen.width / 5f; } }
 
 		private bool _swipeBegan;
 
@@ -32,7 +32,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 
 		private void Update()
 		{
-			if (MonoSingleton<InputValidator>.Instance.IsRotationSwipeAllowed()) {
+			if (MonoSingleton<InputValidator>.Instance.IsRotationSwipeAllowed() || Input.GetMouseButtonUp(0)) {
 				HandleSwipeGesture();
 			}
 		}

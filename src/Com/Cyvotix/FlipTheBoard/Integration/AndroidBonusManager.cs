@@ -51,8 +51,8 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
 		private void SavePingState()
 		{
-			// Only the day of the month is stored.
-			int day = System.DateTime.Today.Day;
+			// The day is stored as a day count, so the same day of another month differs.
+			int day = (int)System.DateTime.Today.ToOADate();
 			Debug.Log("SavePingState() : " + System.DateTime.Today.Day);
 			PlayerPrefsStorage.SetLastDayPinged(day);
 		}

@@ -203,6 +203,8 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             GameCenterManager.registerAchievement(CityCompletePerfectId_IOS);
             GameCenterManager.registerAchievement(FactoryCompleteId_IOS);
             GameCenterManager.registerAchievement(FactoryCompletePerfectId_IOS);
+            GameCenterManager.registerAchievement(LabCompleteId_IOS);
+            GameCenterManager.registerAchievement(LabCompletePerfectId_IOS);
         }
 
         /// <summary>

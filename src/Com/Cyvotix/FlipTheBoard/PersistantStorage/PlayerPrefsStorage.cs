@@ -140,8 +140,8 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
         public static bool AlreadyPingedToday()
         {
             var lastDayPinged = PlayerPrefs.GetInt(LastDayPingedTime2Play);
-            Debug.Log("Already pinged today? : " + (lastDayPinged == DateTime.Today.Day));
-            return lastDayPinged == DateTime.Today.Day;
+            Debug.Log("Already pinged today? : " + (lastDayPinged == (int)DateTime.Today.ToOADate()));
+            return lastDayPinged == (int)DateTime.Today.ToOADate();
         }
         #endregion
 

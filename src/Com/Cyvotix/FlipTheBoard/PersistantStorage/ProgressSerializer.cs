@@ -19,6 +19,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 
             var reader = new StreamReader(path);
             var encryptedData = reader.ReadToEnd();
+            reader.Close();
             var decryptedData = DecryptData(encryptedData);
 
             memoryStreamWriter.AutoFlush = true;
@@ -30,7 +31,6 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             var xmlReader = XmlReader.Create(memoryStream, new XmlReaderSettings { XmlResolver = null });
             var unSerializedInstance = (T) xmlSerializer.Deserialize(xmlReader);
 
-            reader.Close();
             memoryStreamWriter.Close();
             return unSerializedInstance;
         }

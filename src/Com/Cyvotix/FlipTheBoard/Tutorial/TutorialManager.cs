@@ -181,7 +181,7 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
         {
             // Puts the finger at the tween's starting point, so the hint begins where the swipe
             // begins.
-            fingerGO.transform.position = fingerGO.GetComponent<TweenPosition>().from;
+            fingerGO.transform.localPosition = fingerGO.GetComponent<TweenPosition>().from;
         }
 
         public void SubstituteValidator(IMoveValidator validator)

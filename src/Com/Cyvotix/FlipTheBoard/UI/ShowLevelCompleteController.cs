@@ -48,7 +48,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
                 var achievement = i == SuperAchIndex ? achievementSuper : achievementStar;
 
-                NGUITools.AddChild(achievementItemParents[i], achievement);
+                achievement = NGUITools.AddChild(achievementItemParents[i], achievement);
 
                 achievement.GetComponent<Animation>().Play();
             }
