@@ -53,7 +53,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 		{
 			// The day is stored as a day count, so the same day of another month differs.
 			int day = (int)System.DateTime.Today.ToOADate();
-			Debug.Log("SavePingState() : " + System.DateTime.Today.Day);
+			Debug.Log("SavePingState() : " + day);
 			PlayerPrefsStorage.SetLastDayPinged(day);
 		}
 
