@@ -174,7 +174,7 @@ public static class Scene
 		GameUiPanelController gameUi = game.AddComponent<GameUiPanelController>();
 		gameUi.levelNameLabel = Label("LabelLevelName", game, "Level");
 		gameUi.timerLabel = Label("LabelTimer", game, "Time: 0");
-		Anim(gameUi.timerLabel.gameObject, "TimerWarning", 3f, false, null);
+		Anim(gameUi.timerLabel.gameObject, "TimerWarning", 3f, null);
 		gameUi.timerIsOutLabel = Label("LabelTimeIsOut", game, "Time is out!");
 		gameUi.timerIsOutLabel.gameObject.SetActive(false);
 		gameUi.pairsLabel = Label("LabelPairs", game, "Pairs: 0 of 0");
@@ -207,7 +207,7 @@ public static class Scene
 		UILabel praise = Label("LabelPraise", win, "");
 		complete.praiseLabel = praise.gameObject.AddComponent<PraiseLabelController>();
 		complete.praiseLabel.label = praise;
-		Anim(praise.gameObject, "PraiseAppear", 0.5f, false, null);
+		Anim(praise.gameObject, "PraiseAppear", 0.5f, null);
 		win.AddComponent<PanelLevelCompleteController>().buttonNext = Button<ButtonLoadNextLevel>("ButtonLoadNextLevel", win, "Next").gameObject;
 		Button<ButtonToGridFromWinningScreen>("ButtonToGridFromWinningScreen", win, "Levels");
 		Button<ButtonReloadCurrentLevel>("ButtonReloadCurrentLevel", win, "Replay").tutorialManager = tutorial;
@@ -431,7 +431,7 @@ public static class Scene
 	{
 		GameObject star = Prefab(name);
 		star.AddComponent<UISprite>();
-		Anim(star, name + "Appear", 0.5f, false, "PlaySound");
+		Anim(star, name + "Appear", 0.5f, "PlaySound");
 		star.AddComponent<AchievementBehaviour>().sound = Clip(sound);
 		Go("Sparks", star).AddComponent<ParticleSystem>();
 		return star;
@@ -531,12 +531,12 @@ public static class Scene
 		return go.AddComponent<T>();
 	}
 
-	static void Anim(GameObject go, string clip, float length, bool playAutomatically, string eventMethod)
+	static void Anim(GameObject go, string clip, float length, string eventMethod)
 	{
 		Animation animation = go.AddComponent<Animation>();
 		animation.clip = new AnimationClip { name = clip, length = length };
 		if (eventMethod != null) animation.clip.AddEvent(new AnimationEvent { time = length / 2f, functionName = eventMethod });
-		animation.playAutomatically = playAutomatically;
+		animation.playAutomatically = false;
 	}
 
 	static AudioClip Clip(string name)
