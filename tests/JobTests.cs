@@ -14,7 +14,7 @@ using Status = Com.Cyvotix.FlipTheBoard.Model.AchievementUtils.LevelCompletionSt
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_StartShowsMainMenuAndMakesProgressFiles()
+	public void StartShowsMainMenuAndMakesProgressFiles()
 	{
 		Start();
 		Assert.Equal("PanelMainMenu", Panels);
@@ -24,7 +24,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_FirstPlayOpensCityLevelOneWithStoryThenTutorial()
+	public void FirstPlayOpensCityLevelOneWithStoryThenTutorial()
 	{
 		Start();
 		Do("click ButtonPlay");
@@ -40,7 +40,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_PlayAgainListsPacksWithStarsAndLabLock()
+	public void PlayAgainListsPacksWithStarsAndLabLock()
 	{
 		Start();
 		Played();
@@ -55,7 +55,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_OpenPackShowsGridPagesTilesAndName()
+	public void OpenPackShowsGridPagesTilesAndName()
 	{
 		Start();
 		Played();
@@ -73,7 +73,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_ScrollingTheGridMovesThePaginator()
+	public void ScrollingTheGridMovesThePaginator()
 	{
 		Start();
 		Played();
@@ -89,7 +89,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_LevelTileStartsItsLevel()
+	public void LevelTileStartsItsLevel()
 	{
 		Start();
 		Played();
@@ -108,7 +108,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_DraggingJoinsTwoHydrants()
+	public void DraggingJoinsTwoHydrants()
 	{
 		Start();
 		Played();
@@ -131,7 +131,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_PipeGoesThroughHoleToOtherFace()
+	public void PipeGoesThroughHoleToOtherFace()
 	{
 		Start();
 		Played();
@@ -147,7 +147,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_SwipeTurnsAndFlipsTheBoardWithTheWheel()
+	public void SwipeTurnsAndFlipsTheBoardWithTheWheel()
 	{
 		Start();
 		Played();
@@ -168,7 +168,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_QuickSwipeFlipsTheBoardWithFlipRotator()
+	public void QuickSwipeFlipsTheBoardWithFlipRotator()
 	{
 		Start(flip: true);
 		Played();
@@ -191,7 +191,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_TimerWarnsThenShowsTimeIsOut()
+	public void TimerWarnsThenShowsTimeIsOut()
 	{
 		Start();
 		Do("click ButtonPlay", "click ButtonOk", "wait 8.2");
@@ -204,7 +204,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_FinishingALevelRatesSavesAndShowsTheWin()
+	public void FinishingALevelRatesSavesAndShowsTheWin()
 	{
 		Start();
 		Played();
@@ -232,7 +232,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_WinScreenReplaysGoesNextAndBackToGrid()
+	public void WinScreenReplaysGoesNextAndBackToGrid()
 	{
 		Start();
 		Played();
@@ -259,7 +259,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_InGameReloadAndBackToGrid()
+	public void InGameReloadAndBackToGrid()
 	{
 		Start();
 		Played();
@@ -278,7 +278,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_TutorialGuidesFourSteps()
+	public void TutorialGuidesFourSteps()
 	{
 		Start();
 		Do("click ButtonPlay", "click ButtonOk", "drag f6 f7");
@@ -298,7 +298,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_PackStoriesBeginAndEnd()
+	public void PackStoriesBeginAndEnd()
 	{
 		Start();
 		Played();
@@ -319,7 +319,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_SettingsTogglesAreSavedAndAboutOpens()
+	public void SettingsTogglesAreSavedAndAboutOpens()
 	{
 		Start();
 		Do("click ButtonToSettings");
@@ -342,7 +342,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_ResetProgressAfterPrefabConfirmation()
+	public void ResetProgressAfterPrefabConfirmation()
 	{
 		Start();
 		Played();
@@ -362,7 +362,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_ResetProgressAfterNativeDialogOnIPhone()
+	public void ResetProgressAfterNativeDialogOnIPhone()
 	{
 		Start(RuntimePlatform.IPhonePlayer);
 		Played();
@@ -379,7 +379,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_AchievementAndLeaderboardButtonsOnPlayGames()
+	public void AchievementAndLeaderboardButtonsOnPlayGames()
 	{
 		Start();
 		Assert.Contains("ButtonShowAch, ButtonShowLB", Buttons);
@@ -389,7 +389,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J20_GameCenterOnIPhone()
+	public void GameCenterOnIPhone()
 	{
 		Start(RuntimePlatform.IPhonePlayer);
 		Assert.Contains("[GameCenter] player signed in", Log);
@@ -409,7 +409,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_LabUnlocksAtThreeHundredStars()
+	public void LabUnlocksAtThreeHundredStars()
 	{
 		Start();
 		Played();
@@ -436,7 +436,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_AdsAtStartOnPickerAndAfterFifteenMinutes()
+	public void AdsAtStartOnPickerAndAfterFifteenMinutes()
 	{
 		Start();
 		Assert.Equal("ad (default)", Line("dialogs: "));
@@ -464,7 +464,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J23_AndroidBackButtonNavigates()
+	public void AndroidBackButtonNavigates()
 	{
 		Start();
 		Do("click ButtonPlay", "back");
@@ -481,7 +481,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J24_AndroidDailyBonusPing()
+	public void AndroidDailyBonusPing()
 	{
 		Start();
 		for (int i = 0; i < 50 && !Log.Contains("WWW "); i++) Do("wait 0.1");
@@ -492,7 +492,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J25_AnalyticsSessionsAndEvents()
+	public void AnalyticsSessionsAndEvents()
 	{
 		Start();
 		Assert.Contains("[Flurry] session start\n[Flurry] event SessionStarted", Log);
@@ -503,14 +503,14 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J26_InGameTestScene()
+	public void InGameTestScene()
 	{
 		Start(scene: "tests");
 		Assert.Contains("5 tests run, 5 passed, 0 failed", Log);
 	}
 
 	[Fact]
-	public void J27_PeerToPeerClickDemo()
+	public void PeerToPeerClickDemo()
 	{
 		Start(scene: "p2p");
 		Do("tap 300 400");
@@ -521,7 +521,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J28_IAdBannerDemo()
+	public void IAdBannerDemo()
 	{
 		Start(scene: "iad");
 		Do("gui Show iAd Banner");
