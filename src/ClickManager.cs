@@ -15,13 +15,13 @@ using UnityEngine;
 	// Update is called once per frame
 	void Update () {
 		if( Input.GetMouseButtonDown(0) ) {
-			Vector3 wordPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 worldPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			
 			// Fixing z at 1 puts every local and remote sphere on the same depth.
-			wordPos.z = 1;
-			PTPGameController.instance.createGreenSphere(wordPos);
+			worldPos.z = 1;
+			PTPGameController.instance.createGreenSphere(worldPos);
 			
-			ObjectCreatePackage pack = new ObjectCreatePackage(wordPos.x, wordPos.y);
+			ObjectCreatePackage pack = new ObjectCreatePackage(worldPos.x, worldPos.y);
 			pack.send();
 		} 
 	}
@@ -31,11 +31,11 @@ using UnityEngine;
 		GameCenterDataPackage pack = e.data as GameCenterDataPackage;
 		ByteByffer buffer =  new ByteByffer(pack.buffer);
 		
-		Vector3 wordPos = new Vector3(0,0,1);
-		wordPos.x = buffer.readFloat();
-		wordPos.y = buffer.readFloat();
+		Vector3 worldPos = new Vector3(0,0,1);
+		worldPos.x = buffer.readFloat();
+		worldPos.y = buffer.readFloat();
 		
-		PTPGameController.instance.createRedSphere(wordPos);
+		PTPGameController.instance.createRedSphere(worldPos);
 		
 	}
 }

@@ -26,7 +26,7 @@ public class LevelPackManager : MonoBehaviour {
     }
 
     private void UnlockLabIfEnoughStarsCollected() {
-        int starsCollected = PlayerPrefsStorage.GetTotalStarsCollectedToUnclockLab();
+        int starsCollected = PlayerPrefsStorage.GetTotalStarsCollectedToUnlockLab();
         int starsNeededToUnlock = 300;
         labButton.levelPackAdditionalInfo.text = starsNeededToUnlock - starsCollected + "*left to unlock";
         if (starsCollected >= starsNeededToUnlock) {

@@ -225,7 +225,7 @@ public class JobTests : GameTest
 		Assert.Equal(Status.Perfect, city.levels[1].levelAchievement.completionStatus);
 		Assert.Equal(Status.Unlocked, city.levels[2].levelAchievement.completionStatus);
 		Assert.Equal(6, PlayerPrefsStorage.GetNumberCollectedStarsForPack("City"));
-		Assert.Equal(6, PlayerPrefsStorage.GetTotalStarsCollectedToUnclockLab());
+		Assert.Equal(6, PlayerPrefsStorage.GetTotalStarsCollectedToUnlockLab());
 		Assert.Contains("[Flurry] event LevelComplete {level=1, status=Perfect, firstTime=True}", Log);
 		Assert.Contains("[Social] score 8 on LEADERBOARD_ID", Log);
 		Assert.Contains("[Audio] star", Log);

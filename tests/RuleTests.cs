@@ -71,13 +71,13 @@ public class RuleTests : GameTest
 		Start();
 		Played();
 		InputValidator input = InputValidator.Instance;
-		Assert.False(input.IsConnectioInputAllowed() || input.IsRotationSwipeAllowed());
+		Assert.False(input.IsConnectionInputAllowed() || input.IsRotationSwipeAllowed());
 		Do("click ButtonPlay", "click PackFactory", "click LevelTile 1");
-		Assert.False(input.IsConnectioInputAllowed() || input.IsRotationSwipeAllowed());
+		Assert.False(input.IsConnectionInputAllowed() || input.IsRotationSwipeAllowed());
 		Do("click ButtonOk");
-		Assert.True(input.IsConnectioInputAllowed() && input.IsRotationSwipeAllowed());
+		Assert.True(input.IsConnectionInputAllowed() && input.IsRotationSwipeAllowed());
 		Do("click ButtonBackToCurrentLevelPackGrid");
-		Assert.False(input.IsConnectioInputAllowed() || input.IsRotationSwipeAllowed());
+		Assert.False(input.IsConnectionInputAllowed() || input.IsRotationSwipeAllowed());
 	}
 
 	// City level 6 (index 5): front G e # / o e e / e e e, rear # e R / o R G / e e e (by id).
@@ -149,7 +149,7 @@ public class RuleTests : GameTest
 		Won("City", 64);
 		Won("Factory", 35);
 		Won("Laboratory", 10);
-		Assert.Equal(297, PlayerPrefsStorage.GetTotalStarsCollectedToUnclockLab());
+		Assert.Equal(297, PlayerPrefsStorage.GetTotalStarsCollectedToUnlockLab());
 		Assert.False(UnlockLevelUtils.IsLabUnlocked());
 		Won("Factory", 36);
 		Assert.True(UnlockLevelUtils.IsLabUnlocked());

@@ -30,7 +30,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
         private float _requiredRotationY;
 
         public bool IsRotating { get; set; }
-        public bool IsReturningToFronOrRearState { get; private set; }
+        public bool IsReturningToFrontOrRearState { get; private set; }
         public BoardSides CurrentRotationState { get; private set; }
 
         // Use this for initialization
@@ -39,7 +39,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
             _frontStateRotation = Quaternion.identity;
             _rearStateRotation = Quaternion.AngleAxis(FullRotation, Vector3.up);
             IsRotating = false;
-            IsReturningToFronOrRearState = false; 
+            IsReturningToFrontOrRearState = false; 
         }
 
         void Update() {
@@ -50,7 +50,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
                 // Fall back runs on every frame without rotation, even once the board has settled,
                 // so this flag is true on those frames except the one in which the snap check
                 // passes.
-                IsReturningToFronOrRearState = true; 
+                IsReturningToFrontOrRearState = true; 
                 RotateToFacingFrontOrRear();
             }
         }
@@ -79,7 +79,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
             CurrentRotationState = BoardSides.Front;
             currentRotationCoef = 0f;
             IsRotating = false;
-            IsReturningToFronOrRearState = false; 
+            IsReturningToFrontOrRearState = false; 
         }
 
         #region Fall Back 
@@ -87,7 +87,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
             Quaternion rotationStateToFallback = GetStateForFallback();
             transform.rotation = Quaternion.Lerp(transform.rotation, rotationStateToFallback, rotationSpeed * Time.deltaTime);
             if (IsFallbackRotationFinished(rotationStateToFallback)) {
-                IsReturningToFronOrRearState = false; 
+                IsReturningToFrontOrRearState = false; 
             }
         }
 

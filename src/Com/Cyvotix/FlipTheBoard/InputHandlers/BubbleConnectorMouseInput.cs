@@ -35,7 +35,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 		{
 			// While input is disallowed no branch below runs, so a begun move is neither extended
 			// nor finished until input is allowed again.
-			if (MonoSingleton<InputValidator>.Instance.IsConnectioInputAllowed())
+			if (MonoSingleton<InputValidator>.Instance.IsConnectionInputAllowed())
 				HandleMouseInput();
 		}
 

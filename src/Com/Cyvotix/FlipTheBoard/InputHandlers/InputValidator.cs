@@ -46,15 +46,15 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 			if (tutorialManager.enabled) {
 				return tutorialManager.CurrentStep.IsRotationAllowed;
 			}
-			return _gameManager.IsPlayingLevel && !boardRotator.IsReturningToFronOrRearState;
+			return _gameManager.IsPlayingLevel && !boardRotator.IsReturningToFrontOrRearState;
 		}
 
-		public bool IsConnectioInputAllowed()
+		public bool IsConnectionInputAllowed()
 		{
 			if (!_isGameInputAllowed) {
 				return false;
 			}
-			return _gameManager.IsPlayingLevel && !boardRotator.IsReturningToFronOrRearState;
+			return _gameManager.IsPlayingLevel && !boardRotator.IsReturningToFrontOrRearState;
 		}
 	}
 }

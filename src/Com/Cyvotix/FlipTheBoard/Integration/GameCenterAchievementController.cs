@@ -41,7 +41,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
                 OnAchievementsReset);
 
             GameCenterManager.dispatcher.addEventListener(GameCenterEvents.GAME_CENTER_LEADER_BOARD_SCORE_LOADED,
-                OnLeaderBoarScoreLoaded);
+                OnLeaderBoardScoreLoaded);
 
             GameCenterManager.dispatcher.addEventListener(GameCenterEvents.GAME_CENTER_PLAYER_AUTHENTICATED, OnAuth);
         }
@@ -98,7 +98,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
         private void ShowAchievementBanner(string achId)
         {
-            GameCenterManager.showAchievementsBanner(MoblieAchievementUtils.GetAchivementTitle(achId));
+            GameCenterManager.showAchievementsBanner(MoblieAchievementUtils.GetAchievementTitle(achId));
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             Debug.Log(tpl.id + ":  " + tpl.progress.ToString());
         }
 
-        void OnLeaderBoarScoreLoaded(CEvent e)
+        void OnLeaderBoardScoreLoaded(CEvent e)
         {
             LeaderBoardScoreData tpl = e.data as LeaderBoardScoreData;
             // The loaded score is shown in a native message box with the leaderboard id as its

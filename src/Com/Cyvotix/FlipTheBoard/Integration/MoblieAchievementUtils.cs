@@ -3,7 +3,7 @@
  * thresholds, and the score that each level completion status is worth. A static constructor fills
  * three lookup tables once: collectable targets for the star and wrench tiers, display titles, and
  * points per completion status. The target and title tables are keyed by iOS ids, so
- * GetAmountToComplete and GetAchivementTitle accept only iOS ids. CalculatePacksLeaderBoardScore
+ * GetAmountToComplete and GetAchievementTitle accept only iOS ids. CalculatePacksLeaderBoardScore
  * adds up points pack by pack, and ToDictionary lets callers find packs by name.
  */
 using Com.Cyvotix.FlipTheBoard.Managers;
@@ -82,7 +82,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         //achievement id  -> number of collectables to collect
         private static readonly IDictionary<string, int> _amountsToCollect = new Dictionary<string, int>();
         /// <summary>
-        /// Display titles keyed by iOS id, covering all twelve achievements; GetAchivementTitle
+        /// Display titles keyed by iOS id, covering all twelve achievements; GetAchievementTitle
         /// reads from this table.
         /// </summary>
         private static readonly IDictionary<string, string> _achievementTitles = new Dictionary<string, string>();
@@ -170,7 +170,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         /// Throws KeyNotFoundException for any id outside the twelve iOS ids, including every
         /// Android id.
         /// </summary>
-        public static string GetAchivementTitle(string id)
+        public static string GetAchievementTitle(string id)
         {
             return _achievementTitles[id];
         }

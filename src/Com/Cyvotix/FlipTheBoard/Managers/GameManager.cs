@@ -59,7 +59,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
             Debug.Log ("GameManager inited.");
     	}
  	
-	    public void ReloadCurrentlevel() {
+	    public void ReloadCurrentLevel() {
 		    int currentIndex = _currentGameLevel.LevelIndex;
             FlurryAnalyticsLogger.LogLevelReloaded(currentIndex);
 		    UnloadCurrentLevel();  
@@ -78,7 +78,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
             boardParent.Enable();
 		    string pathToLevel = ManagerUtils.ConstructPathToCurrentLevelPackLevel(levelIndex);
 		    _currentGameLevel = GameLevelReader.ReadGameLevelModel(pathToLevel);
-		    CounstructBoard();   
+		    ConstructBoard();   
 		    AdjustCameraToBoardSize();
             
             UIManager.Instance.ShowGameUI();            
@@ -138,7 +138,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 		    }
 	    }
 	
-	    private void CounstructBoard() {
+	    private void ConstructBoard() {
 		    boardConstructor.ConstructBoard(_currentGameLevel);
 	    }
 

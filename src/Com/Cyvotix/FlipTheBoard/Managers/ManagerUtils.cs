@@ -13,28 +13,28 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
             if (!lastElement.IsHole()) {
                 return false;
             }
-            MoveSequence pairedMove = firstElement.pairedHydrant.MoveElementBelogsTo;
+            MoveSequence pairedMove = firstElement.pairedHydrant.MoveElementBelongsTo;
             bool result = pairedMove.IsElementPartOfMove(lastElement);
             UnityEngine.Debug.Log("ContainsCommonConnector() : " + result);
             return result;
         }
 
         public static bool IsHydrantInSomeMove(BoardElementApplied hydrant) {
-            return !hydrant.MoveElementBelogsTo.IsEmpty();
+            return !hydrant.MoveElementBelongsTo.IsEmpty();
         }
 
         public static MoveSequence GetPairedMove(BoardElementApplied hydrant) {
-            return hydrant.pairedHydrant.MoveElementBelogsTo;
+            return hydrant.pairedHydrant.MoveElementBelongsTo;
         }
 
         public static void ResetPairedMoveToLastHole(BoardElementApplied hydrant) {
-            var pairedMove = hydrant.pairedHydrant.MoveElementBelogsTo;
+            var pairedMove = hydrant.pairedHydrant.MoveElementBelongsTo;
             if (!pairedMove.IsEmpty()) {
                 pairedMove.ResetMoveToLastConnector();
             }
         }
 
-        public static bool IsValidToResetMoveWhenLastElmentIsHole(MoveSequence currentMove, BoardElementApplied next) {
+        public static bool IsValidToResetMoveWhenLastElementIsHole(MoveSequence currentMove, BoardElementApplied next) {
             int sizeOfMove = currentMove.Size() - 1;
             int indexOfSelectedElement = currentMove.IndexOfAppliedElement(next);
             return (sizeOfMove - indexOfSelectedElement) == 2;
@@ -59,7 +59,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 
         public static bool IsMoveComplete(BoardElementApplied hydrant) {
             bool result = false;
-            MoveSequence move = hydrant.MoveElementBelogsTo;
+            MoveSequence move = hydrant.MoveElementBelongsTo;
             if (!move.IsEmpty()) {
                 result = (ContainsCommonHole(move) || IsMoveFromHydrantToHydrant(hydrant));
             }
@@ -67,7 +67,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         }
 
         private static bool IsMoveFromHydrantToHydrant(BoardElementApplied hydrant) {
-            BoardElementApplied lastElement = hydrant.MoveElementBelogsTo.GetLastAppliedElement();
+            BoardElementApplied lastElement = hydrant.MoveElementBelongsTo.GetLastAppliedElement();
             return lastElement == hydrant.pairedHydrant;
         }
 

@@ -59,10 +59,10 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 
         private void HandleMoveStartingFromHydrant(BoardElementApplied initialHydrant) {
         	ManagerUtils.ResetPairedMoveToLastHole(initialHydrant);
-        	MoveSequence moveContainingElement = initialHydrant.MoveElementBelogsTo;
+        	MoveSequence moveContainingElement = initialHydrant.MoveElementBelongsTo;
         	if (!moveContainingElement.IsEmpty() && ManagerUtils.ContainsCommonHole(moveContainingElement)) {
         		Debug.Log("BeginMove() : Moves HAVE common hole");
-        		_currentMove = moveContainingElement.ClearMoveWithoutResetingCommonHoles();
+        		_currentMove = moveContainingElement.ClearMoveWithoutResettingCommonHoles();
         	} else {
         		Debug.Log("BeginMove() : Moves DO NOT HAVE common hole " + moveContainingElement.Size());
         		_currentMove = moveContainingElement.ClearMove();
@@ -98,7 +98,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
                 BoardElementApplied lastElement = _currentMove.GetLastAppliedElement();
                 Debug.Log("===== Last elment is hole: " + next.type + next.side + " " + next.id);
                 if (!next.IsOnSameSide(lastElement)) {
-                    if (IsElementInCurrentMove(next) && ManagerUtils.IsValidToResetMoveWhenLastElmentIsHole(_currentMove, next)) {
+                    if (IsElementInCurrentMove(next) && ManagerUtils.IsValidToResetMoveWhenLastElementIsHole(_currentMove, next)) {
                         if (ManagerUtils.ContainsCommonHole(_currentMove)) {
                             Debug.Log("ContinueMove() : Moves have common hole.");
                             RevertMoveToSpecifiedElement(_currentMove, next, _doNotResetCommonHoles);
@@ -191,7 +191,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         	if (resetCommonHoles) {
         		return moveContainingElement.RevertMoveToIndex(index);
         	}
-        	return moveContainingElement.RevertMoveToIndexWithoutResetingCommonHoles(index);
+        	return moveContainingElement.RevertMoveToIndexWithoutResettingCommonHoles(index);
         }
 
         private bool IsElementInCurrentMove(BoardElementApplied appliedElement) {

@@ -129,9 +129,9 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
             ShowLevelPackGrid(CurrentLevelPackName);
         }
 
-        public void ReloadCurrentlevel()
+        public void ReloadCurrentLevel()
         {
-            MonoSingleton<GameManager>.Instance.ReloadCurrentlevel();
+            MonoSingleton<GameManager>.Instance.ReloadCurrentLevel();
 
         }
 

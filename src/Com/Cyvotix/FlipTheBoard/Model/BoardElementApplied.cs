@@ -22,7 +22,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model {
 
         public Transform IncomingTube { get; set; }
 
-        public MoveSequence MoveElementBelogsTo { get; set; }
+        public MoveSequence MoveElementBelongsTo { get; set; }
 
         private void Awake()
         {
@@ -46,7 +46,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model {
         {
             if (IsHydrant())
             {
-                MoveElementBelogsTo = new MoveSequence();
+                MoveElementBelongsTo = new MoveSequence();
             }
         }
 

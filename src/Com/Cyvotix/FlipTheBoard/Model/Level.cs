@@ -23,19 +23,19 @@ namespace Com.Cyvotix.FlipTheBoard.Model {
             get { return levelAchievement.completionStatus == AchievementUtils.LevelCompletionStatus.Locked; }
         }
 
-        public bool IsUnocked
+        public bool IsUnlocked
         {
             get { return levelAchievement.completionStatus == AchievementUtils.LevelCompletionStatus.Unlocked; }
         }
 
-        public bool IsPefrect
+        public bool IsPerfect
         {
             get { return levelAchievement.completionStatus == AchievementUtils.LevelCompletionStatus.Perfect; }
         }
 
         public bool IsComplete
         {
-            get { return !IsLocked && !IsUnocked; }
+            get { return !IsLocked && !IsUnlocked; }
         }
     }
 }

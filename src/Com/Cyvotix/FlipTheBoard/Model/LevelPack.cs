@@ -48,7 +48,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
             int completedLevels = 0;
             foreach (var level in levels)
             {
-                if (level.IsLocked || level.IsUnocked)
+                if (level.IsLocked || level.IsUnlocked)
                 {
                     return completedLevels;
                 }
@@ -84,7 +84,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
                 {
                     return result;
                 }
-                if (level.IsPefrect)
+                if (level.IsPerfect)
                 {
                     result++;
                 }

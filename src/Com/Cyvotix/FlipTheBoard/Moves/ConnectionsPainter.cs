@@ -58,7 +58,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             }
             else
             {
-                tubePrefab = MonoSingleton<TubeStorage>.Instance.GetStraigntMovePrafabForLastElement(directions, elementPosition);
+                tubePrefab = MonoSingleton<TubeStorage>.Instance.GetStraightMovePrefabForLastElement(directions, elementPosition);
             }
             TubeUtils.UpdateConnectionColor(tubePrefab, CurrentMoveColor);
 			GeneralUtils.UpdateElementMaterial(nextElement, CurrentMoveColor);
@@ -98,7 +98,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             }
 			else
             {
-				newConnection = MonoSingleton<TubeStorage>.Instance.GetStraigntMovePrafabToUpdatetElement(directions.SecondDirection, elementTag, position);
+				newConnection = MonoSingleton<TubeStorage>.Instance.GetStraightMovePrefabToUpdateElement(directions.SecondDirection, elementTag, position);
             }
             TubeUtils.UpdateConnectionColor(newConnection, CurrentMoveColor);
             newConnection.parent = _boardParent;

@@ -22,11 +22,11 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 
         private void HighlightMovePair(BoardElementApplied hydrant, BubbleColors highlightColor)
         {
-            foreach (BoardElementApplied element in hydrant.MoveElementBelogsTo)
+            foreach (BoardElementApplied element in hydrant.MoveElementBelongsTo)
             {
                 GeneralUtils.UpdateTileMaterial(element.gameObject, highlightColor);
             }
-            foreach (BoardElementApplied element in hydrant.pairedHydrant.MoveElementBelogsTo)
+            foreach (BoardElementApplied element in hydrant.pairedHydrant.MoveElementBelongsTo)
             {
                 GeneralUtils.UpdateTileMaterial(element.gameObject, highlightColor);
             }

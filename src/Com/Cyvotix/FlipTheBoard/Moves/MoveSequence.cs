@@ -124,7 +124,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			return this;
 		}
 
-		public MoveSequence ClearMoveWithoutResetingCommonHoles()
+		public MoveSequence ClearMoveWithoutResettingCommonHoles()
 		{
             Debug.Log("ClearMoveWithoutResetingCommonConnectors() : clearing move");
             int hydrantIndex = _appliedElements.Count - 1;
@@ -178,7 +178,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			return this;
 		}
 
-        public MoveSequence RevertMoveToIndexWithoutResetingCommonHoles(int elementIndex)
+        public MoveSequence RevertMoveToIndexWithoutResettingCommonHoles(int elementIndex)
         {
             Debug.Log("RevertMoveToIndexWithoutResetingCommonConnectors() :" + elementIndex);
             int hydrantIndex = _appliedElements.Count - 1;

@@ -33,7 +33,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             }
 
             MoveKey moveKey = hydrant.CreateMoveKeyFromHydrant();
-            _savedMoves[moveKey] = hydrant.MoveElementBelogsTo;
+            _savedMoves[moveKey] = hydrant.MoveElementBelongsTo;
         }
 
         private bool IsMoveAlreadySaved(MoveKey moveKey)

@@ -32,7 +32,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             {
                 direction = MoveDirections.ToRight;
             }
-            else if (IsMoveRightToleft(idFrom, idTo, elementTo.side))
+            else if (IsMoveRightToLeft(idFrom, idTo, elementTo.side))
             {
                 direction = MoveDirections.ToLeft;
             }
@@ -73,7 +73,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             return isLeftToRight;
         }
         
-        private static bool IsMoveRightToleft(int fromId, int toId, BoardSides side)
+        private static bool IsMoveRightToLeft(int fromId, int toId, BoardSides side)
         {
             bool isRightToLeft = false;
             if (side == BoardSides.Normal)

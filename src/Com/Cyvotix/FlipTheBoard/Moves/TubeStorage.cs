@@ -184,7 +184,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			return Storage.TubesPool.Instance.ObtainTube(_mediumTurns[key], position);
 		}
 
-		public Transform GetStraigntMovePrafabForLastElement(TwoDirectionDicKey directions, Vector3 position)
+		public Transform GetStraightMovePrefabForLastElement(TwoDirectionDicKey directions, Vector3 position)
 		{
 			Transform obj;
 			if (directions.FirstDirection == directions.SecondDirection)
@@ -223,7 +223,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			return Storage.TubesPool.Instance.ObtainTube(_mediumFromHoleTubes[directions.SecondDirection], position);
 		}
 
-		public Transform GetStraigntMovePrafabToUpdatetElement(MoveDirections direction, string previousElementTag,
+		public Transform GetStraightMovePrefabToUpdateElement(MoveDirections direction, string previousElementTag,
 			Vector3 position)
 		{
 			if (previousElementTag == "TurnTube")

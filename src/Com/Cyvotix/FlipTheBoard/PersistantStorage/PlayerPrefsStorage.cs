@@ -48,7 +48,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             PlayerPrefs.Save();
         }
 
-        public static bool IsTutoriaAlreadyCompleted()
+        public static bool IsTutorialAlreadyCompleted()
         {
             var tutorialCompletedStorage = PlayerPrefs.GetInt(IsTutorialComplete);
             var returnValue = tutorialCompletedStorage == StorageTrue;
@@ -151,7 +151,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             PlayerPrefs.SetInt(NumberOfStarsCollectedToUnlockLab, totalStarsCollected);
         }
 
-        public static int GetTotalStarsCollectedToUnclockLab()
+        public static int GetTotalStarsCollectedToUnlockLab()
         {
             var numberStarsCollected = PlayerPrefs.GetInt(NumberOfStarsCollectedToUnlockLab);
             return numberStarsCollected;

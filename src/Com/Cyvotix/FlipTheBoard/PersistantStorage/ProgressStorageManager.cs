@@ -112,10 +112,10 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
         public Dictionary<string, float> LoadGameCenterProgress()
         {
             var achievementIdToProgressMap = new Dictionary<string, float>();
-            var achivements = ProgressSerializer.Load<GameCenterAchievementsHolder>(GetPath(GameCenterFileName));
-            for (int i = 0; i < achivements.achievementIds.Count; i++)
+            var achievements = ProgressSerializer.Load<GameCenterAchievementsHolder>(GetPath(GameCenterFileName));
+            for (int i = 0; i < achievements.achievementIds.Count; i++)
             {
-                achievementIdToProgressMap[achivements.achievementIds[i]] = achivements.achievementProgress[i];
+                achievementIdToProgressMap[achievements.achievementIds[i]] = achievements.achievementProgress[i];
             }
             return achievementIdToProgressMap;
         }
@@ -198,7 +198,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 
         public static bool IsLabUnlocked()
         {
-            return PlayerPrefsStorage.GetTotalStarsCollectedToUnclockLab() >= NumberOfStarsToUnlockLabPack;
+            return PlayerPrefsStorage.GetTotalStarsCollectedToUnlockLab() >= NumberOfStarsToUnlockLabPack;
         }
     }
 

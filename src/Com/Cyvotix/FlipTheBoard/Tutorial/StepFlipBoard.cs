@@ -54,9 +54,9 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
 
         public override bool IsTutorialStepComplete()
         {
-            // Done only when the rotator reports the rear side and IsReturningToFronOrRearState is
+            // Done only when the rotator reports the rear side and IsReturningToFrontOrRearState is
             // false, so reaching the rear state alone is not enough.
-            return _boardRotator.CurrentRotationState == BoardSides.Rear && !_boardRotator.IsReturningToFronOrRearState;
+            return _boardRotator.CurrentRotationState == BoardSides.Rear && !_boardRotator.IsReturningToFrontOrRearState;
         }
     }
 }

@@ -74,12 +74,12 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
         private bool IsMoveEmpty(BoardElementApplied hydrant)
         {
             // True when the move holds more than just the hydrant itself.
-            return hydrant.MoveElementBelogsTo.Size() > 1;
+            return hydrant.MoveElementBelongsTo.Size() > 1;
         }
 
         private bool IsLastElementHole(BoardElementApplied hydrant)
         {
-            BoardElementApplied lastElement = hydrant.MoveElementBelogsTo.GetLastAppliedElement();
+            BoardElementApplied lastElement = hydrant.MoveElementBelongsTo.GetLastAppliedElement();
             return lastElement.IsHole();
         }
     }

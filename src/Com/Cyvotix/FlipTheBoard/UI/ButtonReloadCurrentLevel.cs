@@ -11,7 +11,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
         public void OnClick()
         {
             tutorialManager.FinishTutorial();
-            MonoSingleton<UIManager>.Instance.ReloadCurrentlevel();
+            MonoSingleton<UIManager>.Instance.ReloadCurrentLevel();
         }
 
     }

@@ -112,7 +112,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 
 			// The grid lays items out on its next update; the shift below depends only on count
 			// and cellWidth, so it doesn't wait for that.
-			RepostitionItems();
+			RepositionItems();
 			AdjustPosition(size);
 
 			int setIndex = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName)
@@ -148,7 +148,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 			return posX;
 		}
 
-		private void RepostitionItems()
+		private void RepositionItems()
 		{
 			GetGrid().repositionNow = true;
 		}

@@ -10,14 +10,14 @@ namespace Com.Cyvotix.FlipTheBoard.Managers.AchievementStrategies
     public abstract class AbstractStrategy
     {
         private float _perfectTimeLimit;
-        private float _currentPlayDurationn;
+        private float _currentPlayDuration;
 
         protected LevelAchievement _result;
 
         protected AbstractStrategy(float perfectTimeLimit, float currentPlayDuration)
         {
             _perfectTimeLimit = perfectTimeLimit;
-            _currentPlayDurationn = currentPlayDuration;
+            _currentPlayDuration = currentPlayDuration;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers.AchievementStrategies
         /// </summary>
         protected bool IsCompleteInTime()
         {
-            return _currentPlayDurationn < _perfectTimeLimit;
+            return _currentPlayDuration < _perfectTimeLimit;
         }
 
         public abstract LevelAchievement CalculateAchievement(int perfectCountMoves, int currentCountMoves);
