@@ -115,11 +115,11 @@ public class AdsManager : MonoSingleton<AdsManager>
     private bool IsValidToShowAd()
     {
         //check if we've completed the first set in city.
-        bool bCityComplete = PlayerPrefsStorage.IsMarkedValidToShowAds();
+        bool isCityMarkedValid = PlayerPrefsStorage.IsMarkedValidToShowAds();
         //check if enoght time has passed since last showed add.
-        bool bCounter = PlayerPrefsStorage.IsCounterValidToShowAds();
+        bool isCounterValid = PlayerPrefsStorage.IsCounterValidToShowAds();
         // Both saved flags must hold: the City marker and the counter check in PlayerPrefsStorage.
-        return bCityComplete && bCounter;
+        return isCityMarkedValid && isCounterValid;
     }
 
     private void ShowChartboostAd()

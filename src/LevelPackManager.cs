@@ -27,7 +27,7 @@ public class LevelPackManager : MonoBehaviour {
 
     private void UnlockLabIfEnoughStarsCollected() {
         int starsCollected = PlayerPrefsStorage.GetTotalStarsCollectedToUnlockLab();
-        int starsNeededToUnlock = 300;
+        int starsNeededToUnlock = UnlockLevelUtils.NumberOfStarsToUnlockLabPack;
         labButton.levelPackAdditionalInfo.text = starsNeededToUnlock - starsCollected + "*left to unlock";
         if (starsCollected >= starsNeededToUnlock) {
             labButton.DisplayAsUnlocked();

@@ -14,7 +14,7 @@ public class NewBoardRotator : MonoBehaviour {
     /// <summary>
     /// Half-turn angle used both for the rear state and as the per-flip target.
     /// </summary>
-    private const float FullRotation = 179.9999f;
+    private const float HalfTurn = 179.9999f;
     private const float Delta = 2; 
     public float flipRotationSpeed;
     public float fallBackRotationSpeed;
@@ -29,7 +29,7 @@ public class NewBoardRotator : MonoBehaviour {
     private float _tempTotalFlipRotation;
     private bool _isFallingBack;
     readonly Quaternion FrontRotation = Quaternion.identity;
-    readonly Quaternion RearRotation = Quaternion.AngleAxis(FullRotation, Vector3.up);
+    readonly Quaternion RearRotation = Quaternion.AngleAxis(HalfTurn, Vector3.up);
     public bool IsRotating {
         get {
             return _isFlippingLeft || _isFlippingRight || _isFallingBack; 
@@ -88,9 +88,9 @@ public class NewBoardRotator : MonoBehaviour {
         // Example: rotationAmount 0.5 on the front gives about 90 degrees; on the rear, -0.5 gives
         // about 90 and 0.5 about 270.
         if (_rotationState == BoardSides.Front) {
-            requiredRotationY = rotationAmount * FullRotation;
+            requiredRotationY = rotationAmount * HalfTurn;
         } else if (_rotationState == BoardSides.Rear) {
-            requiredRotationY = FullRotation + rotationAmount * FullRotation;
+            requiredRotationY = HalfTurn + rotationAmount * HalfTurn;
         }
         return Quaternion.AngleAxis(requiredRotationY, Vector3.up);
     }
@@ -138,21 +138,13 @@ public class NewBoardRotator : MonoBehaviour {
     }
 
     private bool IsCurrentRotationCloseToFront() {
-        bool isCurrentRotationCloseToFront = false;
         float y = transform.rotation.eulerAngles.y; 
-        if (y > 358f || y < Delta) {
-            isCurrentRotationCloseToFront = true; 
-        }
-        return isCurrentRotationCloseToFront;
+        return y > 358f || y < Delta;
     }
 
     private bool IsCurrentRotationCloseToRear() {
-        bool isCurrentRotationCloseToRear = false;
         float y = transform.rotation.eulerAngles.y;
-        if (y > 178f && y < 182f) {
-            isCurrentRotationCloseToRear = true;
-        }
-        return isCurrentRotationCloseToRear;
+        return y > 178f && y < 182f;
     }
 
     private void HandleFlip() {         
@@ -187,15 +179,15 @@ public class NewBoardRotator : MonoBehaviour {
     }
 
     private void RotateRight() {
-        RotateBoard(FullRotation); 
+        RotateBoard(HalfTurn); 
     }
 
     private void RotateLeft() {
-        RotateBoard(-(FullRotation));
+        RotateBoard(-(HalfTurn));
     }
 
     private void RotateBoard(float requiredRotation) {
-        // Mathf.Lerp from 0 gives FullRotation times flipRotationSpeed * deltaTime (clamped to 1),
+        // Mathf.Lerp from 0 gives HalfTurn times flipRotationSpeed * deltaTime (clamped to 1),
         // a steady step rather than an ease. Example: speed 3 at deltaTime 0.02 turns about 10.8
         // degrees a frame, so a flip takes about 17 frames.
         float rotation = Mathf.Lerp(0f, requiredRotation, flipRotationSpeed * Time.deltaTime);

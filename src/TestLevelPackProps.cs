@@ -17,7 +17,7 @@ public class TestLevelPackProps : TestCase
     {
         // 4 perfect and 6 two-star levels: 10 completed, 24 stars, 4 wrenches; then one unlocked.
         _testLevelPack = new LevelPack();
-        for (int i = 0; i < LevelPack.LevelPacksPerScreen; i++)
+        for (int i = 0; i < LevelPack.LevelsPerScreen; i++)
         {
             var status = i < 4 ? AchievementUtils.LevelCompletionStatus.Perfect
                 : i < 10 ? AchievementUtils.LevelCompletionStatus.TwoStars

@@ -12,7 +12,7 @@ namespace Com.Cyvotix.Framework
 		{
 			// Object.Destroy takes effect at the end of the frame, so the children stay attached
 			// while this loop walks them.
-			foreach (Transform child in parent.transform)
+			foreach (Transform child in parent)
 				Object.Destroy(child.gameObject);
 		}
 

@@ -110,7 +110,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
 
         #region Init board 
         private void ResetParentRotation() {
-            boardParent.transform.Reset();
+            boardParent.Reset();
         }
 
         private void CalculateTileOffset() {
@@ -234,8 +234,8 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
         private Vector3 CalculateMarkerPosition() {
             // Puts the marker below the board centre at 0.6 times the board size; for BoardSize 5
             // that is -(2.5 + 0.5) = -3, giving (0, -3, 0).
-            float x = -(_gameLevelToConstruct.BoardSize / 2f + _gameLevelToConstruct.BoardSize * 0.1f); 
-            return new Vector3(0f, x);
+            float y = -(_gameLevelToConstruct.BoardSize / 2f + _gameLevelToConstruct.BoardSize * 0.1f); 
+            return new Vector3(0f, y);
         }
         #endregion 
 

@@ -13,7 +13,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
     /// Rotates the board 
     /// </summary>
     public class BoardRotator : MonoBehaviour {
-        private const float FullRotation = 180f;
+        private const float HalfTurn = 180f;
         private const float HalfOfMaxRotationCoef = 0.5f; 
         /// <summary>
         /// Degrees of tolerance around 0 for the front snap; the rear snap uses a fixed 170 to 190
@@ -37,7 +37,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
         void Start() {
             CurrentRotationState = BoardSides.Front;
             _frontStateRotation = Quaternion.identity;
-            _rearStateRotation = Quaternion.AngleAxis(FullRotation, Vector3.up);
+            _rearStateRotation = Quaternion.AngleAxis(HalfTurn, Vector3.up);
             IsRotating = false;
             IsReturningToFrontOrRearState = false; 
         }
@@ -69,9 +69,9 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
         /// </summary>
         private float CalculateRequiredRotation() {
             if (CurrentRotationState == BoardSides.Front) {
-                return currentRotationCoef * FullRotation;
+                return currentRotationCoef * HalfTurn;
             } else {
-                return FullRotation + currentRotationCoef * FullRotation; 
+                return HalfTurn + currentRotationCoef * HalfTurn; 
             }
         }
 
@@ -120,7 +120,7 @@ namespace Com.Cyvotix.FlipTheBoard.BoardView {
                 if (IsCurrentRotationCloseToRear()) {
                     isFinished = true;
                     currentRotationCoef = 0f;
-                    transform.rotation = Quaternion.Euler(0f, FullRotation, 0f); 
+                    transform.rotation = Quaternion.Euler(0f, HalfTurn, 0f); 
                 }
             }
             return isFinished; 

@@ -184,10 +184,9 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 			MoveBegan = false;
 		}
 
-		private BoardElementApplied GetAppliedElement(Transform element)
+		private BoardElementApplied GetAppliedElement(Transform hitTransform)
 		{
-			BoardElementApplied appliedElement = element.GetComponent<BoardElementApplied>();
-			return appliedElement;
+			return hitTransform.GetComponent<BoardElementApplied>();
 		}
 
 		private bool AreTheSameElement(BoardElementApplied lastElement, BoardElementApplied nextElement)

@@ -16,7 +16,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 		/// One unit of rotation per fifth of the screen width; for example 216 px when the screen
 		/// is 1080 px wide.
 		/// </summary>
-		private float _minSwipeDistance { get { return Screen.width / 5f; } }
+		private float _swipeDistancePerRotationUnit { get { return Screen.width / 5f; } }
 
 		private bool _swipeBegan;
 
@@ -40,17 +40,17 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 		private void HandleSwipeGesture()
 		{
 			if (Input.GetMouseButtonDown(0)) {
-				Vector3 wrongPosition = Input.mousePosition;
+				Vector3 pressPosition = Input.mousePosition;
 
 				Transform hitTransform;
 				bool raycastHitSomething = InputUtils.RaycastCurrentTouchPosition(out hitTransform);
 				// A press on any collider, such as a board element, is left to the connection
 				// input and starts no swipe.
 				if (!raycastHitSomething) {
-					_startPosition = wrongPosition;
+					_startPosition = pressPosition;
 					_swipeBegan = true;
 					_boardRotator.IsRotating = true;
-					_previousTouchPosition = wrongPosition;
+					_previousTouchPosition = pressPosition;
 				}
 				return;
 			}
@@ -60,9 +60,9 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 					Vector2 touchPosition = Input.mousePosition;
 
 					Vector2 deltaPosition = _startPosition - touchPosition;
-					// Distance from the start point, in units of _minSwipeDistance; for example
+					// Distance from the start point, in units of _swipeDistancePerRotationUnit; for example
 					// 108 px at 216 px gives 0.5.
-					float swipeRotationAmount = deltaPosition.magnitude / _minSwipeDistance;
+					float swipeRotationAmount = deltaPosition.magnitude / _swipeDistancePerRotationUnit;
 					// Only the change since the previous frame is applied. The sign comes from
 					// direction, so dragging back toward the start still adds movement in its own
 					// direction.
@@ -71,7 +71,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 					_currentSwipeRotationAmount = swipeRotationAmount;
 					bool isSwipingHorizontally = Mathf.Abs(deltaPosition.x) > Mathf.Abs(deltaPosition.y);
 					if (isSwipingHorizontally) {
-						if (IsTouchMovingRight(touchPosition)) {
+						if (IsTouchMovingLeft(touchPosition)) {
 							_boardRotator.currentRotationCoef += deltaSwipe;
 						} else {
 							_boardRotator.currentRotationCoef -= deltaSwipe;
@@ -92,14 +92,10 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 			}
 		}
 
-		private bool IsTouchMovingRight(Vector2 newTouchPosition)
+		private bool IsTouchMovingLeft(Vector2 newTouchPosition)
 		{
-			bool touchIsMovingRight = false;
 			// True when the x coordinate decreased since the previous horizontal frame.
-			if (_previousTouchPosition.x > newTouchPosition.x) {
-				touchIsMovingRight = true;
-			}
-			return touchIsMovingRight;
+			return _previousTouchPosition.x > newTouchPosition.x;
 		}
 	}
 }

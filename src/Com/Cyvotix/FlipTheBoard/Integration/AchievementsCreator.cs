@@ -31,12 +31,12 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         private string _wrenchBronzeId;
         private string _wrenchSilverId;
         private string _wrenchGoldId;
-        private string _cityComplete;
-        private string _cityCompletePerfect;
-        private string _factoryComplete;
-        private string _factoryCompletePerfect;
-        private string _labComplete;
-        private string _labCompletePerfect;
+        private string _cityCompleteId;
+        private string _cityCompletePerfectId;
+        private string _factoryCompleteId;
+        private string _factoryCompletePerfectId;
+        private string _labCompleteId;
+        private string _labCompletePerfectId;
 
         /// <summary>
         /// Unity calls Awake once when the component is loaded, and that is where the id fields get
@@ -69,22 +69,22 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             _wrenchGoldId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.WrenchCollectorGoldId_IOS
                 : MoblieAchievementUtils.WrenchCollectorGoldId_ANDROID;
-            _cityComplete = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _cityCompleteId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.CityCompleteId_IOS
                 : MoblieAchievementUtils.CityCompleteId_ANDROID;
-            _cityCompletePerfect = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _cityCompletePerfectId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.CityCompletePerfectId_IOS
                 : MoblieAchievementUtils.CityCompletePerfectId_ANDROID;
-            _factoryComplete = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _factoryCompleteId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.FactoryCompleteId_IOS
                 : MoblieAchievementUtils.FactoryCompleteId_ANDROID;
-            _factoryCompletePerfect = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _factoryCompletePerfectId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.FactoryCompletePerfectId_IOS
                 : MoblieAchievementUtils.FactoryCompletePerfectId_ANDROID;
-            _labComplete = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _labCompleteId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.LabCompleteId_IOS
                 : MoblieAchievementUtils.LabCompleteId_ANDROID;
-            _labCompletePerfect = (Application.platform == RuntimePlatform.IPhonePlayer)
+            _labCompletePerfectId = (Application.platform == RuntimePlatform.IPhonePlayer)
                 ? MoblieAchievementUtils.LabCompletePerfectId_IOS
                 : MoblieAchievementUtils.LabCompletePerfectId_ANDROID;
         }
@@ -182,18 +182,18 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             
             //Adding new number of levelss to complete in each level pack ( let just name it completeAchievement)
 
-            var cityCompleteAchievement = new MobileReward(_cityComplete, city.NumberOfLevels, city.CompletedLevelsCount);
+            var cityCompleteAchievement = new MobileReward(_cityCompleteId, city.NumberOfLevels, city.CompletedLevelsCount);
             // Completion records use the pack's level count as the target and its completed level
             // count as progress, so a 20-level pack with 12 levels done gives 12 of 20.
-            var factoryCompleteAchievement = new MobileReward(_factoryComplete, factory.NumberOfLevels, factory.CompletedLevelsCount);
-            var labCompleteAchievement = new MobileReward(_labComplete, lab.NumberOfLevels, lab.CompletedLevelsCount);
+            var factoryCompleteAchievement = new MobileReward(_factoryCompleteId, factory.NumberOfLevels, factory.CompletedLevelsCount);
+            var labCompleteAchievement = new MobileReward(_labCompleteId, lab.NumberOfLevels, lab.CompletedLevelsCount);
 
             // Perfect records keep the level count as the target but measure progress by the
             // pack's WrenchCount, so a 20-level pack with 8 wrenches gives 8 of 20, even when its
             // completion record is already full.
-            var cityCompletePerfectAchievement = new MobileReward(_cityCompletePerfect, city.NumberOfLevels, city.WrenchCount);
-            var factoryCompletePerfectAchievement = new MobileReward(_factoryCompletePerfect, factory.NumberOfLevels , factory.WrenchCount);
-            var labCompletePerfectAchievement = new MobileReward(_labCompletePerfect, lab.NumberOfLevels , lab.WrenchCount);
+            var cityCompletePerfectAchievement = new MobileReward(_cityCompletePerfectId, city.NumberOfLevels, city.WrenchCount);
+            var factoryCompletePerfectAchievement = new MobileReward(_factoryCompletePerfectId, factory.NumberOfLevels , factory.WrenchCount);
+            var labCompletePerfectAchievement = new MobileReward(_labCompletePerfectId, lab.NumberOfLevels , lab.WrenchCount);
 
             //setting up the achievements list
             var achievementsList = new List<MobileReward>();

@@ -79,10 +79,10 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
             foreach (MobileReward reward in rewards)
             {
-                var currentReward = reward.CalculatePercentageProgress();
-                var savedReward = progressMap[reward.Id];
+                var currentPercent = reward.CalculatePercentageProgress();
+                var savedPercent = progressMap[reward.Id];
 
-                if (IsTimeToShowAchievementBanner(currentReward, savedReward))
+                if (IsTimeToShowAchievementBanner(currentPercent, savedPercent))
                 {
                     ShowAchievementBanner(reward.Id);
                 }
@@ -105,10 +105,10 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         /// A banner is shown only when a reward crosses the 100 mark. For example, saved 80 and
         /// current 100 gives true, but saved 100 and current 100 gives false, so it doesn't repeat.
         /// </summary>
-        private bool IsTimeToShowAchievementBanner(float currentReward, float savedReward)
+        private bool IsTimeToShowAchievementBanner(float currentPercent, float savedPercent)
         {
-            return (currentReward >= 100f) &&
-                   (savedReward < 100f);
+            return (currentPercent >= MoblieAchievementUtils.AchievementCompletePercent) &&
+                   (savedPercent < MoblieAchievementUtils.AchievementCompletePercent);
         }
 
         public float RetrieveAchievementProgress(string id)
@@ -141,10 +141,10 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
         void OnLeaderBoardScoreLoaded(CEvent e)
         {
-            LeaderBoardScoreData tpl = e.data as LeaderBoardScoreData;
+            LeaderBoardScoreData scoreData = e.data as LeaderBoardScoreData;
             // The loaded score is shown in a native message box with the leaderboard id as its
             // title.
-            IOSNative.showMessage("Leader Board " + tpl.leaderBoardId, "Score: " + tpl.leaderBoardScore);
+            IOSNative.showMessage("Leader Board " + scoreData.leaderBoardId, "Score: " + scoreData.leaderBoardScore);
         }
 
 

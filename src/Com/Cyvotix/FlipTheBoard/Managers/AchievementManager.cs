@@ -43,16 +43,16 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
                 // value from the last frame in which a level was playing.
                 _currentPlayDuration = (float) _timer.Elapsed.TotalSeconds;
 
-                float delta = GameManager.Instance.CurrentGameLevel.PerfectTimeToCompleteInSeconds - _currentPlayDuration;
+                float remainingSeconds = GameManager.Instance.CurrentGameLevel.PerfectTimeToCompleteInSeconds - _currentPlayDuration;
 
                 // The countdown is clamped at zero. For example, a perfect time of 30 and 34.5
                 // seconds elapsed shows 0, not -4.5.
-                if (delta < 0)
+                if (remainingSeconds < 0)
                 {
-                    delta = 0;
+                    remainingSeconds = 0;
                 }
 
-                UIManager.Instance.UpdateLevelTimer(delta);
+                UIManager.Instance.UpdateLevelTimer(remainingSeconds);
             }
         }
 
@@ -86,10 +86,8 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
 
             Debug.Log("CalculateLevelAchievement() : perfectMoveCount: " + perfectMoveCount + ", currentMoveCount: " + _currentMoveCount);
 
-            var achievement = calc.CalculateLevelAchievement(perfectTime, _currentPlayDuration, perfectMoveCount,
+            return calc.CalculateLevelAchievement(perfectTime, _currentPlayDuration, perfectMoveCount,
                 _currentMoveCount);
-
-            return achievement;
         }
 
         void StopTrackingProgress()

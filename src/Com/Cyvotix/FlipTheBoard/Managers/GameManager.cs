@@ -16,7 +16,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 	[RequireComponent(typeof(StoryManager))]
 	public class GameManager : MonoSingleton<GameManager> {
 		public const int FirstLevelIndex = 0;
-		public const int LastLevelLevelIndex = 63;
+		public const int LastLevelIndex = 63;
 
 
 		public BoardConstructor boardConstructor;
@@ -40,7 +40,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 
 	public bool IsCurrentLevelLast {
 		get {
-			return _currentGameLevel.LevelIndex == LastLevelLevelIndex;
+			return _currentGameLevel.LevelIndex == LastLevelIndex;
 		}
 	}
 
@@ -120,16 +120,16 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
 	    }
 	
 	    private void LogLevelCompletion() {
-		    int lastCompleteIndex = new ProgressStorageManager().LoadProgress(UIManager.Instance.CurrentLevelPackName).CompletedLevelsCount; 
-		    bool firstTimeCompleted = lastCompleteIndex == _currentGameLevel.LevelIndex;
-            Debug.Log ("Completed first time?: " + firstTimeCompleted + ", cur index: " + _currentGameLevel.LevelIndex + ", compl count : " + lastCompleteIndex);
+		    int completedLevelsCount = new ProgressStorageManager().LoadProgress(UIManager.Instance.CurrentLevelPackName).CompletedLevelsCount; 
+		    bool firstTimeCompleted = completedLevelsCount == _currentGameLevel.LevelIndex;
+            Debug.Log ("Completed first time?: " + firstTimeCompleted + ", cur index: " + _currentGameLevel.LevelIndex + ", compl count : " + completedLevelsCount);
 		    FlipTheBoard.Integration.FlurryAnalyticsLogger.LogLevelComplete(_currentGameLevel.LevelIndex, CurrentAchievement.completionStatus, firstTimeCompleted);
 	    }
 
 	    private void SaveCompletedLevelProgress(LevelAchievement achievement) {
 		    var progressStorageManager = new ProgressStorageManager();
 		    string levelPackName = UIManager.Instance.CurrentLevelPackName;
-		    var levelPack = progressStorageManager.SaveProgress(levelPackName, _currentGameLevel.LevelIndex, achievement);
+		    progressStorageManager.SaveProgress(levelPackName, _currentGameLevel.LevelIndex, achievement);
 	    }
 	
 	    private void ShowWinScreen(AchievementUtils.LevelCompletionStatus completionStatus) {

@@ -35,9 +35,9 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         }
 
         public static bool IsValidToResetMoveWhenLastElementIsHole(MoveSequence currentMove, BoardElementApplied next) {
-            int sizeOfMove = currentMove.Size() - 1;
+            int lastIndex = currentMove.Size() - 1;
             int indexOfSelectedElement = currentMove.IndexOfAppliedElement(next);
-            return (sizeOfMove - indexOfSelectedElement) == 2;
+            return (lastIndex - indexOfSelectedElement) == 2;
         }
 
         public static int GetNumberOfMaxPairs() {
@@ -72,10 +72,9 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         }
 
         public static bool IsLevelComplete() {
-            bool iaAllHydrantsConnected = AchievementManager.Instance.AreAllHydrantsConnected();
+            bool areAllHydrantsConnected = AchievementManager.Instance.AreAllHydrantsConnected();
             bool areAllElementsOccupied = AreAllElementsOccupied();
-            bool result = (iaAllHydrantsConnected && areAllElementsOccupied); 
-            return result;
+            return areAllHydrantsConnected && areAllElementsOccupied;
         }
 
         private static bool AreAllElementsOccupied() {
@@ -99,8 +98,7 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         }
         
         private static string ConstructPathToLevel(int index, string levelPackName) {       
-            string pathToLevel = levelPackName + "/level_" + index;
-            return pathToLevel;       
+            return levelPackName + "/level_" + index;
         }
     }
 }

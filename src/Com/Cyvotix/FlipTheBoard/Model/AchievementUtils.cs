@@ -21,7 +21,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
             _achievementItemsCount = new Dictionary<LevelCompletionStatus, int>();
             InitGoldStarsDictionary();
             InitScoreDictionary();
-            InitNumberPoint();
+            InitAchievementItemsCountDictionary();
         }
 
         private static void InitGoldStarsDictionary()
@@ -43,7 +43,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
             _scoreDictionary[LevelCompletionStatus.Perfect] = PointsForPerfect;
         }
 
-        private static void InitNumberPoint()
+        private static void InitAchievementItemsCountDictionary()
         {
             _achievementItemsCount[LevelCompletionStatus.NoStars] = 0;
             _achievementItemsCount[LevelCompletionStatus.OneStar] = 1;

@@ -8,7 +8,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
     [Serializable]
     public class LevelPack
     {
-        public const int LevelPacksPerScreen = 16;
+        public const int LevelsPerScreen = 16;
         public List<Level> levels = new List<Level>();
 
         public string levelPackName;
@@ -39,8 +39,8 @@ namespace Com.Cyvotix.FlipTheBoard.Model
 
         private int CalculateNumberOfLevels()
         {
-            int packsCount = LevelSetsInfoReader.GetSetsByPackageName(levelPackName).Count;
-            return packsCount*LevelPacksPerScreen;
+            int setsCount = LevelSetsInfoReader.GetSetsByPackageName(levelPackName).Count;
+            return setsCount*LevelsPerScreen;
         }
 
         private int CalculateCompletedLevels()
@@ -68,8 +68,7 @@ namespace Com.Cyvotix.FlipTheBoard.Model
                     return result;
                 }
 
-                int stars = AchievementUtils.GetStarCount(level.levelAchievement.completionStatus);
-                result += stars;
+                result += AchievementUtils.GetStarCount(level.levelAchievement.completionStatus);
             }
 
             return result;

@@ -11,7 +11,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
         {
             if (PlayerPrefsStorage.IsUserPlayingFirstTime()) {
                 Debug.Log("Playing First Time");
-                MonoSingleton<GameManager>.Instance.LoadLevel(0);
+                MonoSingleton<GameManager>.Instance.LoadLevel(GameManager.FirstLevelIndex);
                 PlayerPrefsStorage.MarkAlreadyPlayedGame();
             } else {
                 Debug.Log("Already played");

@@ -13,9 +13,9 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 
 		private void OnClick()
 		{
-			GameCenterManager.submitAchievement(100.0f, "star_collector_bronze");
-			GameCenterManager.submitAchievement(100.0f, "star_collector_silver");
-			GameCenterManager.submitAchievement(100.0f, "star_collector_gold");
+			GameCenterManager.submitAchievement(MoblieAchievementUtils.AchievementCompletePercent, "star_collector_bronze");
+			GameCenterManager.submitAchievement(MoblieAchievementUtils.AchievementCompletePercent, "star_collector_silver");
+			GameCenterManager.submitAchievement(MoblieAchievementUtils.AchievementCompletePercent, "star_collector_gold");
 
 			GameCenterManager.reportScore(111, "pbleaderboard001");
 		}

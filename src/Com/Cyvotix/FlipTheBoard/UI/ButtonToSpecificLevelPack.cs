@@ -19,15 +19,15 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
             collider.enabled = true;
             
-            levelPackIconEnabled.gameObject.Enable();
-            levelPackIconDisabled.gameObject.Disable();
+            levelPackIconEnabled.Enable();
+            levelPackIconDisabled.Disable();
         }
 
         public void DisplayAsLocked() {
             collider.enabled = false;
             
-            levelPackIconEnabled.gameObject.Disable();
-            levelPackIconDisabled.gameObject.Enable();
+            levelPackIconEnabled.Disable();
+            levelPackIconDisabled.Enable();
         }
     }
 }

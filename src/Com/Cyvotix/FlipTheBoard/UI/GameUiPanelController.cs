@@ -70,7 +70,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 
 		public void UpdateMoveCountLabel(int movesCount)
 		{
-			movesLabel.text = string.Format(movesPrefix + movesCount);
+			movesLabel.text = movesPrefix + movesCount;
 		}
 	}
 }

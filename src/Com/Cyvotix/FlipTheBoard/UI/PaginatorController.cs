@@ -42,7 +42,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		public UICenterOnChild grid;
 
 		private List<PaginatorItemController> _paginatorItems;
-		private int _currentActivePaginator;
+		private int _currentPageIndex;
 
 		/// <summary>
 		/// Starting at the page of the last played level means that page, once centred, matches the
@@ -50,7 +50,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		/// </summary>
 		private void OnEnable()
 		{
-			_currentActivePaginator = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName)
+			_currentPageIndex = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName)
 													/ LevelPackGridConstructor.LevelTilesPerScreen;
 		}
 
@@ -78,11 +78,11 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 
 		private void UpdateCenteredItemIfChanged(int centeredIndex)
 		{
-			if (_currentActivePaginator != centeredIndex)
+			if (_currentPageIndex != centeredIndex)
 			{
 				SoundManager.Instance.Play(swipeSound);
 				Debug.Log("Display: UPDATE");
-				_currentActivePaginator = centeredIndex;
+				_currentPageIndex = centeredIndex;
 				DisplayCorrespondingItem(centeredIndex);
 			}
 		}
