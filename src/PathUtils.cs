@@ -25,10 +25,10 @@ public static class PathUtils
         return adjacentIds;
     }
 
-    private static void AddElementAbove(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
+    private static void AddElementAbove(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> elements)
     {
         var adjacentId = GetElementAboveId(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, frontElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, elements);
     }
 
     public static int GetElementAboveId(int id, int boardSize)
@@ -41,10 +41,10 @@ public static class PathUtils
         return returnId;
     }
 
-    private static void AddElementBelow(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
+    private static void AddElementBelow(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> elements)
     {
         var adjacentId = GetElementBelowId(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, frontElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, elements);
     }
 
     public static int GetElementBelowId(int id, int boardSize)
@@ -58,10 +58,10 @@ public static class PathUtils
         return returnId;
     }
 
-    private static void AddElementToRightFront(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
+    private static void AddElementToRightFront(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
     {
         var adjacentId = GetElementToRightIdFront(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, frontElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, frontElements);
     }
 
     public static int GetElementToRightIdFront(int id, int boardSize)
@@ -86,16 +86,16 @@ public static class PathUtils
         return returnId;
     }
 
-    private static void AddElementToRightRear(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> rearElements)
+    private static void AddElementToRightRear(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> rearElements)
     {
         var adjacentId = GetElementToRightIdRear(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, rearElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, rearElements);
     }
 
-    private static void AddElementToLeftFront(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
+    private static void AddElementToLeftFront(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> frontElements)
     {
         var adjacentId = GetElementToLeftIdFront(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, frontElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, frontElements);
     }
 
     public static int GetElementToLeftIdFront(int id, int boardSize)
@@ -109,10 +109,10 @@ public static class PathUtils
         return returnId;
     }
 
-    private static void AddElementToLeftRear(List<int> adjacentElements, int id, int boardSize, Dictionary<int, BoardElementApplied> rearElements)
+    private static void AddElementToLeftRear(List<int> adjacentIds, int id, int boardSize, Dictionary<int, BoardElementApplied> rearElements)
     {
         var adjacentId = GetElementToLeftIdRear(id, boardSize);
-        AddToAdjacentIfValid(adjacentId, adjacentElements, rearElements);
+        AddToAdjacentIfValid(adjacentId, adjacentIds, rearElements);
     }
 
     public static int GetElementToLeftIdRear(int id, int boardSize)
@@ -125,11 +125,11 @@ public static class PathUtils
         return returnId;
     }
 
-    private static void AddToAdjacentIfValid(int adjacentId, List<int> adjacentElements, Dictionary<int, BoardElementApplied> frontElements)
+    private static void AddToAdjacentIfValid(int adjacentId, List<int> adjacentIds, Dictionary<int, BoardElementApplied> elements)
     {
-        if (IsIdValid(adjacentId) && frontElements[adjacentId].IsFreeTile())
+        if (IsIdValid(adjacentId) && elements[adjacentId].IsFreeTile())
         {
-            adjacentElements.Add(adjacentId);
+            adjacentIds.Add(adjacentId);
         }
     }
 

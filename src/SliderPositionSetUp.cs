@@ -17,16 +17,16 @@ public class SliderPositionSetUp : MonoBehaviour
         // about 223.6 panel units.
         float offsetY = ((float)Screen.height - Screen.width) / 4 * (RootPanelHeight / Screen.height);
         Vector3 pos = SlideLabel.localPosition;
-        float halfZeroPageLabelHeight = SlideLabel.localScale.y / 2f;
-        float yPos = offsetY + halfZeroPageLabelHeight;
+        float halfSlideLabelHeight = SlideLabel.localScale.y / 2f;
+        float yPos = offsetY + halfSlideLabelHeight;
         SlideLabel.localPosition = new Vector3(pos.x, yPos, pos.z);
 
         for(int i = 0; i < SlideArrows.Length; i++)
         {
-            TweenPosition t = SlideArrows[i].GetComponent<TweenPosition>();
-            t.from = new Vector3(t.from.x, yPos, t.from.z);
-            t.to = new Vector3(t.to.x, yPos, t.to.z);
-            t.enabled = true;
+            TweenPosition tween = SlideArrows[i].GetComponent<TweenPosition>();
+            tween.from = new Vector3(tween.from.x, yPos, tween.from.z);
+            tween.to = new Vector3(tween.to.x, yPos, tween.to.z);
+            tween.enabled = true;
         }
     }
 }

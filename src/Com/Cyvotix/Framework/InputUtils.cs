@@ -38,7 +38,7 @@ namespace Com.Cyvotix.Framework
 
 		public static bool RaycastCurrentTouchPosition(out Transform hitTransform)
 		{
-			bool hitSmth = false;
+			bool hasHit = false;
 			Vector2 position = Input.mousePosition;
 			Ray ray = Camera.main.ScreenPointToRay(position);
 			// Stays null when the ray hits nothing, so callers must check the returned bool before
@@ -48,11 +48,11 @@ namespace Com.Cyvotix.Framework
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit))
 			{
-				hitSmth = true;
+				hasHit = true;
 				hitTransform = hit.transform;
 			}
 
-			return hitSmth;
+			return hasHit;
 		}
 	}
 }

@@ -61,14 +61,12 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 		{
 			// Calls through JNI into the current activity's ContentResolver and reads
 			// Settings.Secure's ANDROID_ID. Every call here needs the Android player.
-			AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 			AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
 			AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
-			string androidID = secure.GetStatic<string>("ANDROID_ID");
-			string deviceId = secure.CallStatic<string>("getString", contentResolver, androidID);
-
-			return deviceId;
+			string androidIdSettingName = secure.GetStatic<string>("ANDROID_ID");
+			return secure.CallStatic<string>("getString", contentResolver, androidIdSettingName);
 		}
 	}
 }

@@ -36,13 +36,13 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         {
             if (IsComplete())
             {
-                return 100f;
+                return MoblieAchievementUtils.AchievementCompletePercent;
             }
 
             // For example, 3 collected of 4 gives 0.75 * 100 = 75. The float casts stop integer
             // division from turning this into 0.
-            var appleAchievementProgress = ((float) _currentItemsCollectedAmount / (float) _itemsToGetRewardCount);
-            return appleAchievementProgress * 100;
+            var collectedFraction = ((float) _currentItemsCollectedAmount / (float) _itemsToGetRewardCount);
+            return collectedFraction * 100;
         }
 
         public bool IsComplete()

@@ -58,7 +58,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 				return;
 			}
 
-			Social.ReportProgress(reward.Id, 100.0d, delegate(bool success)
+			Social.ReportProgress(reward.Id, MoblieAchievementUtils.AchievementCompletePercent, delegate(bool success)
 			{
 				// The log shows the reward's own computed percentage, not the 100 that was sent.
 				Debug.Log("Progress " + reward.Id + " with percentage " + reward.CalculatePercentageProgress());

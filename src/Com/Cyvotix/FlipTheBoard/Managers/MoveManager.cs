@@ -213,10 +213,9 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
         }
 
         private bool IsNextElementLastElementOfAnotherMove(BoardElementApplied nextElement) {
-        	bool result = false;
             BoardElementApplied firstElementOfCurrentMove = _currentMove.GetFirstAppliedElement();
             MoveSequence pairedMove = ManagerUtils.GetPairedMove(firstElementOfCurrentMove);
-            result = pairedMove.GetLastAppliedElement() == nextElement;
+            bool result = pairedMove.GetLastAppliedElement() == nextElement;
             Debug.Log("IsNextElementLastElementOfAnotherMove: " + result);
             return result;
         }

@@ -15,12 +15,12 @@ namespace Com.Cyvotix.FlipTheBoard.Model
 
         }
 
-        public int GetHashCode(BoardElementApplied moveKey)
+        public int GetHashCode(BoardElementApplied element)
         {
             int hash = 17;
-            hash = hash * 31 + moveKey.id;
-            hash = hash * 31 + (int) moveKey.color;
-            hash = hash * 31 + (int) moveKey.side;
+            hash = hash * 31 + element.id;
+            hash = hash * 31 + (int) element.color;
+            hash = hash * 31 + (int) element.side;
             return hash;
 
         }

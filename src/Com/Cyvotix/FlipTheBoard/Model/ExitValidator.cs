@@ -26,17 +26,17 @@ namespace Com.Cyvotix.FlipTheBoard.Model
                 return false;
             }
             BoardElementApplied adjacentElement = GetAdjacentElement(hydrant);
-            return IsHydrantOkCheck(adjacentElement);
+            return IsAdjacentOpen(adjacentElement);
 
         }
 
-        private bool IsHydrantOkCheck(BoardElementApplied adjacent)
+        private bool IsAdjacentOpen(BoardElementApplied adjacent)
         {
-            return adjacent.IsHydrant() ? false : IsDirectionValidBlockCheck(adjacent);
+            return adjacent.IsHydrant() ? false : IsNotObstacle(adjacent);
         }
 
 
-        private bool IsDirectionValidBlockCheck(BoardElementApplied adjacent)
+        private bool IsNotObstacle(BoardElementApplied adjacent)
         {
             return adjacent.IsObstacle() ? false : true;
         }

@@ -43,26 +43,25 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 		private void CreateNewNextConnection(MoveSequence currentMove, BoardElementApplied nextElement)
         {
 			TwoDirectionDicKey directions = TubeUtils.GetMoveDirections(currentMove, nextElement);
-            GameObject nextElementObject = nextElement.gameObject;
-            Transform elementTransform = nextElementObject.transform;
+            Transform elementTransform = nextElement.transform;
             Vector3 elementPosition = new Vector3(elementTransform.position.x, elementTransform.position.y, _offsetAxisZ);
 
-            Transform tubePrefab;
+            Transform tube;
             if (nextElement.IsHole())
             {
-                tubePrefab = MonoSingleton<TubeStorage>.Instance.GetIntoConnectorPrefab(directions, elementPosition);
+                tube = MonoSingleton<TubeStorage>.Instance.GetIntoConnectorPrefab(directions, elementPosition);
             }
             else if (currentMove.GetLastAppliedElement().IsHole())
             {
-                tubePrefab = MonoSingleton<TubeStorage>.Instance.GetFromConnectorPrefab(directions, elementPosition);
+                tube = MonoSingleton<TubeStorage>.Instance.GetFromConnectorPrefab(directions, elementPosition);
             }
             else
             {
-                tubePrefab = MonoSingleton<TubeStorage>.Instance.GetStraightMovePrefabForLastElement(directions, elementPosition);
+                tube = MonoSingleton<TubeStorage>.Instance.GetStraightMovePrefabForLastElement(directions, elementPosition);
             }
-            TubeUtils.UpdateConnectionColor(tubePrefab, CurrentMoveColor);
+            TubeUtils.UpdateConnectionColor(tube, CurrentMoveColor);
 			GeneralUtils.UpdateElementMaterial(nextElement, CurrentMoveColor);
-			nextElement.IncomingTube = tubePrefab;
+			nextElement.IncomingTube = tube;
         }
 
 		//destroy previous and create new Incoming Tube for last applied element
@@ -74,7 +73,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             MoveDirections secondDirection = directions.SecondDirection;
 
             Transform previousConnection = currentMove.GetLastAppliedElement().IncomingTube;
-			Vector3 position = previousConnection.transform.position;
+			Vector3 position = previousConnection.position;
 			MonoSingleton<TubesPool>.Instance.RecycleTube(previousConnection);
 
 			Transform newConnection;

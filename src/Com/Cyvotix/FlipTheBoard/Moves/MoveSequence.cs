@@ -79,11 +79,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 		public MoveKey GetMoveKey()
 		{
 			BoardElementApplied hydrant = GetFirstAppliedElement();
-            int id = hydrant.id;
-            BubbleColors color = hydrant.color;
-            BoardSides side = hydrant.side;
-
-			return new MoveKey(id, color, side);
+			return new MoveKey(hydrant.id, hydrant.color, hydrant.side);
 		}
 
 		public bool IsEmpty()
@@ -127,8 +123,8 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 		public MoveSequence ClearMoveWithoutResettingCommonHoles()
 		{
             Debug.Log("ClearMoveWithoutResetingCommonConnectors() : clearing move");
-            int hydrantIndex = _appliedElements.Count - 1;
-            int hydrantIndexBeforeHole = _appliedElements.Count - 2;
+            int lastElementIndex = _appliedElements.Count - 1;
+            int beforeLastElementIndex = _appliedElements.Count - 2;
 			for (int i = 0; i < _appliedElements.Count; i++)
 			{
 				BoardElementApplied elementToReset = _appliedElements[i];
@@ -139,14 +135,14 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 					continue;
 				}
 
-                if (i == hydrantIndexBeforeHole)
+                if (i == beforeLastElementIndex)
                 {
                     Debug.Log("ClearMoveWithoutResetingCommonConnectors() : Element is before last connector, destroying connection");
                     elementToReset.DestroyElementConnection();
                     continue;
                 }
                 
-				if (i == hydrantIndex)
+				if (i == lastElementIndex)
 				{
 					Debug.Log("ClearMoveWithoutResetingCommonConnectors() : Element is last connector, not reseting");
 					continue;
@@ -181,8 +177,8 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
         public MoveSequence RevertMoveToIndexWithoutResettingCommonHoles(int elementIndex)
         {
             Debug.Log("RevertMoveToIndexWithoutResetingCommonConnectors() :" + elementIndex);
-            int hydrantIndex = _appliedElements.Count - 1;
-            int hydrantIndexBeforeHole = _appliedElements.Count - 2;
+            int lastElementIndex = _appliedElements.Count - 1;
+            int beforeLastElementIndex = _appliedElements.Count - 2;
             for (int i = 0; i < _appliedElements.Count; i++)
             {
                 if (i > elementIndex)
@@ -194,14 +190,14 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
                         continue;
                     }
                     
-                    if (i == hydrantIndexBeforeHole)
+                    if (i == beforeLastElementIndex)
                     {
                         Debug.Log("RevertMoveToIndexWithoutResetingCommonConnectors() : Element is before last connector, destroying connection");
                         elementToReset.DestroyElementConnection();
                         continue;
                     }
 
-                    if (i == hydrantIndex)
+                    if (i == lastElementIndex)
                     {
                         Debug.Log("RevertMoveToIndexWithoutResetingCommonConnectors() : Element is last connector, not reseting");
                         continue;

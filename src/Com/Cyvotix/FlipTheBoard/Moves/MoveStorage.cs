@@ -92,8 +92,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 
         private IEnumerable<MoveKey> GetMoveKeysOfSameColor(BubbleColors color)
         {
-            var savedMoveKeysOfSameColor = _savedMoves.Keys.Where(sameColorMove => sameColorMove.BubbleColor == color);
-            return savedMoveKeysOfSameColor;
+            return _savedMoves.Keys.Where(moveKey => moveKey.BubbleColor == color);
         }
     }
 }

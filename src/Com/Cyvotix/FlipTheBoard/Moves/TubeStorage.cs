@@ -186,16 +186,16 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 
 		public Transform GetStraightMovePrefabForLastElement(TwoDirectionDicKey directions, Vector3 position)
 		{
-			Transform obj;
+			Transform tube;
 			if (directions.FirstDirection == directions.SecondDirection)
 			{
-				obj = Storage.TubesPool.Instance.ObtainTube(_bigStraightTubes[directions.SecondDirection], position);
+				tube = Storage.TubesPool.Instance.ObtainTube(_bigStraightTubes[directions.SecondDirection], position);
 			}
 			else
 			{
-				obj = Storage.TubesPool.Instance.ObtainTube(_mediumStraightTubes[directions.SecondDirection], position);
+				tube = Storage.TubesPool.Instance.ObtainTube(_mediumStraightTubes[directions.SecondDirection], position);
 			}
-			return obj;
+			return tube;
 		}
 
 		public Transform GetIntoConnectorPrefab(TwoDirectionDicKey directions, Vector3 position)
@@ -203,19 +203,19 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			
 			Framework.Logger.D("GetIntoConnectorPrefab() dir: first - " + directions.FirstDirection + ", second: " + directions.SecondDirection);
 			
-			Transform obj;
+			Transform tube;
 			if (directions.FirstDirection == directions.SecondDirection)
 			{
 				Framework.Logger.D("GetIntoConnectorPrefab() MEDIUM");
 				
-				obj = Storage.TubesPool.Instance.ObtainTube(_mediumIntoHoleTubes[directions.SecondDirection], position);
+				tube = Storage.TubesPool.Instance.ObtainTube(_mediumIntoHoleTubes[directions.SecondDirection], position);
 			}
 			else
 			{
 				Framework.Logger.D("GetIntoConnectorPrefab() SMALL");
-				obj = Storage.TubesPool.Instance.ObtainTube(_smallIntoHoleTubes[directions.SecondDirection], position);
+				tube = Storage.TubesPool.Instance.ObtainTube(_smallIntoHoleTubes[directions.SecondDirection], position);
 			}
-			return obj;
+			return tube;
 		}
 
 		public Transform GetFromConnectorPrefab(TwoDirectionDicKey directions, Vector3 position)

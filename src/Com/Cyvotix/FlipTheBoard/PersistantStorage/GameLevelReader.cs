@@ -9,14 +9,12 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
         public static GameLevelModel ReadGameLevelModel(string path)
         {
             var gameLevelAsset = ReadSerializedGameLevel(path);
-            var gameLevelModel = ConstructModelGameLevel(gameLevelAsset);
-            return gameLevelModel;
+            return ConstructModelGameLevel(gameLevelAsset);
         }
 
         private static GameLevelAsset ReadSerializedGameLevel(string path)
         {
-            var gameLevelAsset = (GameLevelAsset) Resources.Load(path);
-            return gameLevelAsset;
+            return (GameLevelAsset) Resources.Load(path);
         }
 
         private static GameLevelModel ConstructModelGameLevel(GameLevelAsset gameLevelAsset)

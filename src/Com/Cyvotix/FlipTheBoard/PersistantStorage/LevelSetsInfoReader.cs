@@ -11,27 +11,26 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 
         public static List<string> GetSetsByPackageName(string packName)
         {
-            List<string> packNames = null;
-            var sets = (PackSetsInfoHolder) Resources.Load(setsInfoPath);
-            var packagesInfo = sets.packInfo;
-            foreach (var packageInfo in packagesInfo)
+            List<string> setNames = null;
+            var setsInfo = (PackSetsInfoHolder) Resources.Load(setsInfoPath);
+            foreach (var packageInfo in setsInfo.packInfo)
             {
                 if (packageInfo.packName == packName)
                 {
-                    packNames = packageInfo.setNames;
+                    setNames = packageInfo.setNames;
                 }
             }
 
-            if (packNames == null)
+            if (setNames == null)
             {
                 throw new SetNamesNotFoundException("Can't find set names for package " + packName);
             }
-            return packNames;
+            return setNames;
         }
 
         public static int GetNumberOfLevelsInLevelPack(string levelPackName)
         {
-            return (GetSetsByPackageName(levelPackName).Count)*16;
+            return (GetSetsByPackageName(levelPackName).Count)*LevelPack.LevelsPerScreen;
         }
     }
 }

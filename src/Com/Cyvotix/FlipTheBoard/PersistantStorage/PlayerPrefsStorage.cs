@@ -51,8 +51,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
         public static bool IsTutorialAlreadyCompleted()
         {
             var tutorialCompletedStorage = PlayerPrefs.GetInt(IsTutorialComplete);
-            var returnValue = tutorialCompletedStorage == StorageTrue;
-            return returnValue;
+            return tutorialCompletedStorage == StorageTrue;
         }
 
         public static void MarkTutorialAsCompleted()
@@ -153,8 +152,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 
         public static int GetTotalStarsCollectedToUnlockLab()
         {
-            var numberStarsCollected = PlayerPrefs.GetInt(NumberOfStarsCollectedToUnlockLab);
-            return numberStarsCollected;
+            return PlayerPrefs.GetInt(NumberOfStarsCollectedToUnlockLab);
         }
         #endregion
 

@@ -29,10 +29,10 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 
             var xmlSerializer = new XmlSerializer(typeof (T));
             var xmlReader = XmlReader.Create(memoryStream, new XmlReaderSettings { XmlResolver = null });
-            var unSerializedInstance = (T) xmlSerializer.Deserialize(xmlReader);
+            var deserializedInstance = (T) xmlSerializer.Deserialize(xmlReader);
 
             memoryStreamWriter.Close();
-            return unSerializedInstance;
+            return deserializedInstance;
         }
 
         public static void Save<T>(string path, T value)
@@ -66,8 +66,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             var transform = managedRijndael.CreateEncryptor();
             var encryptedBytes = transform.TransformFinalBlock(toEncryptBytes, 0, toEncryptBytes.Length);
 
-            var encryptedResult = Convert.ToBase64String(encryptedBytes, 0, encryptedBytes.Length);
-            return encryptedResult;
+            return Convert.ToBase64String(encryptedBytes, 0, encryptedBytes.Length);
         }
 
         private static string DecryptData(string toDecrypt)
@@ -77,9 +76,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
             var transform = managedRijndael.CreateDecryptor();
 
             var decryptedBytes = transform.TransformFinalBlock(toDecryptBytes, 0, toDecryptBytes.Length);
-            var decryptedResult = Encoding.UTF8.GetString(decryptedBytes);
-
-            return decryptedResult;
+            return Encoding.UTF8.GetString(decryptedBytes);
         }
 
 

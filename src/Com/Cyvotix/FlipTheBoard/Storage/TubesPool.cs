@@ -175,14 +175,14 @@ namespace Com.Cyvotix.FlipTheBoard.Storage
             var straights = FindUtils.FindAllStraightTubes();
             var turns = FindUtils.FindAllTurnTubes();
 
-            foreach (var castel in straights)
+            foreach (var tube in straights)
             {
-                Instance.RecycleTube(castel.transform);
+                Instance.RecycleTube(tube.transform);
             }
 
-            foreach (var castel in turns)
+            foreach (var tube in turns)
             {
-                Instance.RecycleTube(castel.transform);
+                Instance.RecycleTube(tube.transform);
             }
         }
     }

@@ -59,8 +59,7 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
 
         public override bool IsTutorialStepComplete()
         {
-            bool isComplete = ManagerUtils.IsMoveComplete(_greenHydrant1.GetComponent<BoardElementApplied>());
-            return isComplete;
+            return ManagerUtils.IsMoveComplete(_greenHydrant1.GetComponent<BoardElementApplied>());
         }
     }
 }

@@ -67,11 +67,10 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
             // Example: a move holding the red hydrant and then the front hole has Size() 2, which
             // passes the > 1 test. Its last applied element is a hole, so the step is complete.
             // The hydrant alone gives Size() 1 and fails.
-            bool isComplete = IsMoveEmpty(redHydrantApplied) && IsLastElementHole(redHydrantApplied);
-            return isComplete;
+            return IsMoveStarted(redHydrantApplied) && IsLastElementHole(redHydrantApplied);
         }
 
-        private bool IsMoveEmpty(BoardElementApplied hydrant)
+        private bool IsMoveStarted(BoardElementApplied hydrant)
         {
             // True when the move holds more than just the hydrant itself.
             return hydrant.MoveElementBelongsTo.Size() > 1;

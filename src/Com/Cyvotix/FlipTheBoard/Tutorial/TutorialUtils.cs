@@ -14,10 +14,10 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial {
         {
             var screenPos = Camera.main.WorldToScreenPoint(go.transform.position);
 
-            var m = uiRoot.manualHeight * CalcCoefY(screenPos.y);
-            var n = uiRoot.manualHeight * Camera.main.aspect * CalcCoefX(screenPos.x);
+            var uiY = uiRoot.manualHeight * CalcCoefY(screenPos.y);
+            var uiX = uiRoot.manualHeight * Camera.main.aspect * CalcCoefX(screenPos.x);
 
-            return new Vector3(n, m, -1);
+            return new Vector3(uiX, uiY, -1);
         }
 
         private static float CalcCoefX(float screenX)
@@ -51,7 +51,7 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial {
 
         public static bool IsSecondRedHydrant(BoardElementApplied hydrant)
         {
-            return hydrant.id == TutorialUtils.RedHydrantId1 &&
+            return hydrant.id == TutorialUtils.RedHydrantId2 &&
                    hydrant.side == BoardSides.Rear;
         }
 

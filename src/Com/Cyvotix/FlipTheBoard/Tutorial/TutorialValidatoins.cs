@@ -31,7 +31,7 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial
             bool isColorGreen = initialElementApplied.color == BubbleColors.Green;
             // Besides being a green hydrant, the element must have id 0, so any other green
             // hydrant is refused as a start.
-            bool isTutorialHydrant = initialElementApplied.id == 0;
+            bool isTutorialHydrant = initialElementApplied.id == TutorialUtils.GreenHydrantId1;
 
             return isHydrant && isColorGreen && isTutorialHydrant && _moveValidator.IsInitialMoveValid(initialElementApplied);
         }

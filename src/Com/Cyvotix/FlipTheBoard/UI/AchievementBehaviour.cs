@@ -51,10 +51,10 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
         private void ShowParticle()
         {
-            var getParticleSystem = gameObject.GetComponentInChildren<ParticleSystem>();
-            if (getParticleSystem != null)
+            var particles = gameObject.GetComponentInChildren<ParticleSystem>();
+            if (particles != null)
             {
-                getParticleSystem.Play();
+                particles.Play();
             }
         }
 

@@ -23,9 +23,9 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
         
         public void OnEnable()
         {
-            foreach (var packName in _packNames)
+            foreach (var entry in _packNames)
             {
-                packName.Value.Disable();
+                entry.Value.Disable();
             }
             
             _packNames[MonoSingleton<UIManager>.Instance.CurrentLevelPackName].Enable();

@@ -35,7 +35,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		/// 16 = 2.
 		/// </summary>
 		public const int LevelTilesPerScreen = 16;				// number of tiles displayed on one screen
-		private const int LastSetIndex = LevelTilesPerScreen - 1;
+		private const int LastTileIndexOnScreen = LevelTilesPerScreen - 1;
 
 		private const float StartDraggablePanelOffset = -10.72f;	// starting position of the draggable panel
 
@@ -68,10 +68,10 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 			{
 				AddTileToTable(levelSets, levelPack.levels[i]);
 
-				// With LastSetIndex at 15 the loop pauses after tiles 0, 15, 30 and so on,
+				// With LastTileIndexOnScreen at 15 the loop pauses after tiles 0, 15, 30 and so on,
 				// spreading instantiation over frames and asking the grid to lay out again after
 				// each pause.
-				if (i % LastSetIndex == 0)	// yield every time when a screen is full
+				if (i % LastTileIndexOnScreen == 0)	// yield every time when a screen is full
 				{
 					yield return new WaitForEndOfFrame();
 					RepositionNow();
@@ -159,12 +159,12 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 			gridParent.GetComponent<UIGrid>().repositionNow = true;
 		}
 
-		private void ConstructLevelTile(GameObject tile, Model.AchievementUtils.LevelCompletionStatus achievement, int levelIndex)
+		private void ConstructLevelTile(GameObject tile, Model.AchievementUtils.LevelCompletionStatus completionStatus, int levelIndex)
 		{
 			DisplayAchievementController controller = tile.GetComponent<DisplayAchievementController>();
 			// The shown number restarts on each page, so index 16 displays as 1.
 			controller.LevelNumberDisplayed = UIUtils.CalculateDisplayedLevelNumber(levelIndex);
-			controller.DisplayAchievement(achievement);
+			controller.DisplayAchievement(completionStatus);
 		}
 
 		// ------------------------------ Paginator ---------------------
@@ -223,9 +223,9 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		{
 			// A last played index of 37 gives page 2, moving the panel to -2 × cellWidth from its
 			// starting position, wherever an earlier visit left it.
-			int lastLevel = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName);
-			int set = lastLevel / LevelTilesPerScreen;
-			float offset = StartDraggablePanelOffset - draggable.transform.localPosition.x - set * gridParent.GetComponent<UIGrid>().cellWidth;
+			int lastLevelIndex = PlayerPrefsStorage.GetLastLevelPlayedIndex(UIManager.Instance.CurrentLevelPackName);
+			int setIndex = lastLevelIndex / LevelTilesPerScreen;
+			float offset = StartDraggablePanelOffset - draggable.transform.localPosition.x - setIndex * gridParent.GetComponent<UIGrid>().cellWidth;
 
 			return new Vector2(offset, 0);
 		}

@@ -47,19 +47,19 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
         public string GetPraiseText(AchievementUtils.LevelCompletionStatus completionStatus)
         {
-            var expectedList = _praisePhrases[completionStatus];
+            var praises = _praisePhrases[completionStatus];
             
-            Debug.Log("count praises: " + expectedList.Count);
-            var randomHypeNumber = Random.Range(0, expectedList.Count);
+            Debug.Log("count praises: " + praises.Count);
+            var randomIndex = Random.Range(0, praises.Count);
 
-            return expectedList[randomHypeNumber];
+            return praises[randomIndex];
         }
 
         public string GetUnhappyShout()
         {
-            var randomHypeNumber = Random.Range(0, unhappyShouts.Count);
+            var randomIndex = Random.Range(0, unhappyShouts.Count);
             
-            return unhappyShouts[randomHypeNumber];
+            return unhappyShouts[randomIndex];
 
         }
     }

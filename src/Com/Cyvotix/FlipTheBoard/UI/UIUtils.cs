@@ -11,10 +11,10 @@ namespace Com.Cyvotix.FlipTheBoard.UI
 		{
 			// Iterates from 1 to LevelPackGridConstructor.LevelTilesPerScreen
 			int result = 0;
-			int counter = levelIndex + 1;
+			int levelNumber = levelIndex + 1;
 
 			// Index 15 gives 16 % 16 = 0, mapped to 16; index 16 gives 17 % 16 = 1.
-			result = counter % LevelPackGridConstructor.LevelTilesPerScreen;
+			result = levelNumber % LevelPackGridConstructor.LevelTilesPerScreen;
 			if (result == 0)
 			{
 				result = LevelPackGridConstructor.LevelTilesPerScreen;
